@@ -484,7 +484,7 @@ public class FightGameMode : MonoBehaviour
 
                     fightManager.MovePlayerTo(FightManager.PLAYER_NINJAS, 0.25f);
                     fightManager.LoadNinjas();
-                    fightManager.player.SetAnimMode("NinjaIdle");
+                    fightManager.player.SetAnimMode("NinjaIdle", true);
 
                     ninjas[0].moveToState(NinjaEnemy.eNinjaState.Wait);
                     ninjas[0].Word = "";

@@ -207,14 +207,14 @@ public class MissionsManager : MonoBehaviour
         for (int i = 0; i < arenaManager.arenaListButtons.Count; i++) {
             ArenaButton arenaButton = arenaManager.arenaListButtons[i].GetComponent<ArenaButton>();
             if (arenaButton.IsPurchased && arenaButton.Arena != ArenaSettingManager.Arena.dojoStudio
-                && arenaButton.Arena != ArenaSettingManager.Arena.arena01) {
+                && arenaButton.Arena != ArenaSettingManager.Arena.none) {
                 ++itemsBought;
             }
         }
         for (int i = 0; i < characterManager.accessoryListButtons.Count; i++) {
             AccessoryButton accessoryButton = characterManager.accessoryListButtons[i].GetComponent<AccessoryButton>();
             if (accessoryButton.IsPurchased
-                && accessoryButton.CharAccType != CharacterManager.AcccessoryType.none) {
+                && accessoryButton.CharAccType != CharacterManager.AcccessoryType.None) {
                 ++itemsBought;
             }
         }
@@ -228,7 +228,7 @@ public class MissionsManager : MonoBehaviour
         }
         for (int i = 0; i < upgradesManager.upgradeButtons.Count; i++) {
             UpgradeButton upgradeButton = upgradesManager.upgradeButtons[i].GetComponent<UpgradeButton>();
-            if (upgradeButton.IsPurchased && upgradeButton.UpgradeType != UpgradesManager.Upgrade.InitialMoney) {
+            if (upgradeButton.IsPurchased && upgradeButton.UpgradeType != UpgradesManager.Upgrade.None) {
                 ++itemsBought;
             }
         }
@@ -255,13 +255,13 @@ public class MissionsManager : MonoBehaviour
         }
         for (int i = 0; i < arenaManager.arenaListButtons.Count; i++) {
             ArenaButton arenaButton = arenaManager.arenaListButtons[i].GetComponent<ArenaButton>();
-            if (arenaButton.Arena != ArenaSettingManager.Arena.dojoStudio && arenaButton.Arena != ArenaSettingManager.Arena.arena01) {
+            if (arenaButton.Arena != ArenaSettingManager.Arena.dojoStudio && arenaButton.Arena != ArenaSettingManager.Arena.none) {
                 ++itemsCount;
             }
         }
         for (int i = 0; i < characterManager.accessoryListButtons.Count; i++) {
             AccessoryButton accessoryButton = characterManager.accessoryListButtons[i].GetComponent<AccessoryButton>();
-            if (accessoryButton.CharAccType != CharacterManager.AcccessoryType.none) {
+            if (accessoryButton.CharAccType != CharacterManager.AcccessoryType.None) {
                 ++itemsCount;
             }
         }
@@ -274,7 +274,7 @@ public class MissionsManager : MonoBehaviour
         }
         for (int i = 0; i < upgradesManager.upgradeButtons.Count; i++) {
             UpgradeButton upgradeButton = upgradesManager.upgradeButtons[i].GetComponent<UpgradeButton>();
-            if (upgradeButton.UpgradeType != UpgradesManager.Upgrade.InitialMoney) {
+            if (upgradeButton.UpgradeType != UpgradesManager.Upgrade.None) {
                 ++itemsCount;
             }
         }
@@ -658,7 +658,7 @@ public class MissionsManager : MonoBehaviour
                     int upgradeCounter = 0;
                     for (int i = 0; i < upgradesManager.upgradeButtons.Count; i++) {
                         UpgradeButton upgradeButton = upgradesManager.upgradeButtons[i].GetComponent<UpgradeButton>();
-                        if (upgradeButton.IsPurchased && upgradeButton.UpgradeType != UpgradesManager.Upgrade.InitialMoney) {
+                        if (upgradeButton.IsPurchased && upgradeButton.UpgradeType != UpgradesManager.Upgrade.None) {
                             ++upgradeCounter;
                         }
                     }

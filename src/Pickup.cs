@@ -129,7 +129,7 @@ public class Pickup : MonoBehaviour
         {
             if (currPickupState != PickupsManager.PickUpState.Dead)
             {
-                if (currPickupState != PickupsManager.PickUpState.Null)
+                if (currPickupState != PickupsManager.PickUpState.None)
                 {
                     if (currType == PickupsManager.PickupType.Coin)
                     {

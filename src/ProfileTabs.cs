@@ -123,7 +123,7 @@ public class ProfileTabs : MonoBehaviour
         for (int i = 0; i < characterManager.accessoryListButtons.Count; i++)
         {
             AccessoryButton tempButton = characterManager.accessoryListButtons[i].GetComponent<AccessoryButton>();
-            if (tempButton.IsPurchased && tempButton.CharAccType != CharacterManager.CharacterAccType.None) { accCount++; }
+            if (tempButton.IsPurchased && tempButton.CharAccType != CharacterManager.AcccessoryType.None) { accCount++; }
         }
 
         if (accCount.ToString() != accessoriesPurchased.text) { accessoriesPurchased.text = accCount.ToString(); }
@@ -133,7 +133,7 @@ public class ProfileTabs : MonoBehaviour
         for (int i = 0; i < characterManager.characterListButtons.Count; i++)
         {
             CharacterButton tempButton = characterManager.characterListButtons[i].GetComponent<CharacterButton>();
-            if (tempButton.IsPurchased && tempButton.CharType != CharacterManager.CharacterType.none
+            if (tempButton.IsPurchased && tempButton.CharType != CharacterManager.CharacterType.None
                 && tempButton.CharType != CharacterManager.CharacterType.KFuMale01 && tempButton.CharType != CharacterManager.CharacterType.KFuFemale01) { charCount++; }
         }
 
@@ -144,7 +144,7 @@ public class ProfileTabs : MonoBehaviour
         for (int i = 0; i < arenaManager.arenaListButtons.Count; i++)
         {
             ArenaButton tempButton = arenaManager.arenaListButtons[i].GetComponent<ArenaButton>();
-            if (tempButton.IsPurchased && tempButton.Arena != ArenaSettingManager.Arena.defaultArena && tempButton.Arena != ArenaSettingManager.Arena.dojoStudio) { arenaCount++; }
+            if (tempButton.IsPurchased && tempButton.Arena != ArenaSettingManager.Arena.none && tempButton.Arena != ArenaSettingManager.Arena.dojoStudio) { arenaCount++; }
         }
 
         if (arenaCount.ToString() != arenasPurchased.text) { arenasPurchased.text = arenaCount.ToString(); }
