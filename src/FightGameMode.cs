@@ -802,6 +802,7 @@ public class FightGameMode : MonoBehaviour
         if (currentNinjaEnemyIndex == ninjaIndex)
         {
             currentNinjaEnemyIndex = -1;
+            needToGetNewNinjaEnemyIndex = true;
         }
     }
 

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// Something the player picks up in the ninja game, e.g. a coin that a hit ninja drops.
+/// It is collected when tapped, or by itself after a wait, and reports to the MainGameScreen.
+/// </summary>
+public class Pickupable : MonoBehaviour
+{
+    public enum PickupType
+    {
+        Coin
+    }
+
+    [SerializeField] PickupType pickupType;
+
+    // how long it waits to be tapped before it is collected anyway
+    float waitTime = 3.0f;
+
+    void Update()
+    {
+        if (waitTime > 0.0f)
+        {
+            waitTime -= Time.deltaTime;
+            if (waitTime <= 0.0f)
+            {
+                Collect();
+            }
+        }
+    }
+
+    void OnMouseDown()
+    {
+        if (waitTime > 0.0f)
+        {
+            waitTime = 0.0f;
+            Collect();
+        }
+    }
+
+    void Collect()
+    {
+        Destroy(gameObject);
+
+        var mainGame = GameObject.Find("MainGame");
+        if (mainGame != null)
+        {
+            mainGame.GetComponent<MainGameScreen>().GotPickupable(pickupType);
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Gives the ninjas their words: the words of every word list (Resources/WordLists), shortest first.
+/// </summary>
+public class WordManager : ManagerBase<WordManager>
+{
+    // The word themes, one per word list of WordListsManager.wordListsKeywords, in its order
+    public enum eCategories
+    {
+        General1,
+        PopCulture,
+        Sports,
+        FoodDrink,
+        WorldTour,
+        School,
+        Books,
+        Technology,
+        Science,
+        VideoGames,
+        TVShows,
+        Movies,
+        Music,
+        Cartoons,
+        ComicBooks,
+        Comedy,
+        SciFi
+    }
+
+    static readonly string[] categoryNames =
+    {
+        "General", "Pop Culture", "Sports", "Food and Drink", "World Tour", "School", "Books", "Technology", "Science",
+        "Video Games", "Television", "Movies", "Music", "Cartoons", "Comics", "Comedy", "Sci-Fi"
+    };
+
+    List<string> words = new List<string>();
+
+    public static string CategoryToString(eCategories p_eCategory)
+    {
+        return categoryNames[(int)p_eCategory];
+    }
+
+    protected override void Awake()
+    {
+        base.Awake();
+
+        foreach (string keyword in WordListsManager.wordListsKeywords)
+        {
+            foreach (List<string> row in CSVParser.parseCSV("WordLists/" + keyword, ';'))
+            {
+                words.Add(row[0]);
+            }
+        }
+        words.Sort((a, b) => a.Length - b.Length);
+        Debug.Log("WordManager :: loaded " + words.Count + " words");
+    }
+
+    /// <summary>
+    /// A word that is not in p_UsedWords, from the shortest tenth of the words left (difficulty 0)
+    /// to the longest tenth (difficulty 1)
+    /// </summary>
+    public string GetNinjaWord(float p_fDifficulty, List<string> p_UsedWords)
+    {
+        List<string> wordsLeft = words.FindAll(word => !p_UsedWords.Contains(word));
+
+        int range = wordsLeft.Count / 10 + 1;
+        int start = Mathf.RoundToInt(Mathf.Clamp01(p_fDifficulty) * (wordsLeft.Count - range));
+
+        return wordsLeft[start + Random.Range(0, range)];
+    }
+}
