@@ -20,6 +20,7 @@ class SceneWiring
         { typeof(AudioItem), new[] { typeof(AudioSource) } },
         { typeof(ParticleEnabler), new[] { typeof(ParticleSystem) } },
         { typeof(ParticleSystemEnabler), new[] { typeof(ParticleSystem) } },
+        { typeof(AnimationPlayer), new[] { typeof(Animation) } },
     };
 
     readonly List<Component> shared = new List<Component>();

@@ -22,6 +22,9 @@ static class Scenes
             case "fightScene_French":
                 Fight(w);
                 break;
+            case "MiniGame":
+                MiniGame(w);
+                break;
             default:
                 throw new ArgumentException("No scene " + name);
         }
@@ -145,6 +148,12 @@ static class Scenes
         return go;
     }
 
+    static GameObject Shown(GameObject go, bool active)
+    {
+        go.SetActive(active);
+        return go;
+    }
+
     static GameObject Holding(Component button, string name, string label)
     {
         GameObject go = Child(button.transform, name);
@@ -170,6 +179,39 @@ static class Scenes
         }
         keys.Add(w.Place("Key", keyboard, typeof(Image), typeof(Button), typeof(OSKUppercaseButton)));
         return keys;
+    }
+
+    // The older ChatFu modes' scene: the fight, its modes and their managers.
+    static void MiniGame(SceneWiring w)
+    {
+        w.Place("Managers", null, typeof(StateManager), typeof(WordManager), typeof(PickupManager));
+        w.Place("FightManager", null, typeof(FightManager));
+        w.Place("Main Camera", null, typeof(Camera), typeof(Animation));
+        w.Place("Gui Camera", null, typeof(Camera));
+        w.Place("MainGame", null, typeof(MainGameScreen));
+        GameObject ninjaGame = w.Place("NinjaGame", null, typeof(NinjasScriptDEPRECATED));
+        GameObject dojo = w.Place("TheDojo", null, typeof(DojoGameMode));
+        ninjaGame.SetActive(false);
+        dojo.SetActive(false);
+        w.Place("FightGameMode", null, typeof(FightGameMode));
+        w.Place("CharacterSelect", null, typeof(CharacterSelectScreen));
+
+        w.Name("FightManager.musicManager", (object)null);
+        w.Name("FightManager.actors", new CharacterScript[4]);
+        w.Name("FightManager.CharacterPrefab", c => w.Prefab("Character", typeof(CharacterScript)));
+        foreach (string model in new[] { "accessory", "weapon", "weaponOther", "body", "head" }) w.Name("CharacterScript." + model, (object)null);
+        w.Name("CharacterScript.powParticle", c => w.Prefab("pow", typeof(ParticleSystem), typeof(HitEffectsScript)));
+        w.Name("CharacterScript.blockParticle", c => w.Prefab("block", typeof(ParticleSystem), typeof(HitEffectsScript)));
+        w.Name("PickupManager.pickupablePrefabs", c => new[] { w.Prefab("Coin", typeof(Pickupable)) });
+        w.Name("MainGameScreen.GameMode_NinjaGame", ninjaGame.GetComponent<NinjasScriptDEPRECATED>());
+        w.Name("MainGameScreen.GameMode_TheDojo", dojo.GetComponent<DojoGameMode>());
+        foreach (string mode in new[] { "FightGameMode", "NinjasScriptDEPRECATED" })
+        {
+            w.Name(mode + ".hearts", c => Enumerable.Range(0, 3).Select(i => Child(c.transform, "heart").AddComponent<Image>()).ToArray());
+            w.Name(mode + ".emptyHearts", c => Enumerable.Range(0, 3).Select(i => Child(c.transform, "emptyHeart").AddComponent<Image>()).ToArray());
+        }
+        w.Name("DojoGameMode.screens", c => Enum.GetNames(typeof(DojoGameMode.Screens)).Select(screen => Shown(Child(c.transform, screen), screen == "MainMenu")).ToArray());
+        w.Wire();
     }
 
     static Text Label(Transform parent, string name) => Child(parent, name).AddComponent<Text>();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Something the player picks up in the ninja game, e.g. a coin that a hit ninja drops.
-/// It is collected when tapped, or by itself after a wait, and reports to the MainGameScreen.
+/// It is collected when tapped, or by itself after a wait, and reports to the mode that is playing.
 /// </summary>
 public class Pickupable : MonoBehaviour
 {
@@ -37,14 +37,22 @@ public class Pickupable : MonoBehaviour
         }
     }
 
+    // Reported to the mode that is playing: MainGameScreen's, else the FightGameMode round
     void Collect()
     {
         Destroy(gameObject);
 
         var mainGame = GameObject.Find("MainGame");
-        if (mainGame != null)
+        if (mainGame != null && mainGame.GetComponent<MainGameScreen>().GetGameMode() != MainGameScreen.GameMode.GM_None)
         {
             mainGame.GetComponent<MainGameScreen>().GotPickupable(pickupType);
+            return;
+        }
+
+        var fightGame = GameObject.Find("FightGameMode");
+        if (fightGame != null)
+        {
+            fightGame.GetComponent<FightGameMode>().GotPickupable(pickupType);
         }
     }
 }
