@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly List<string> triggers = new List<string>();
+        readonly HashSet<string> triggers = new HashSet<string>();
 
         public int layerCount => 1;
 

@@ -25,7 +25,7 @@ namespace UnityEngine
         // Every exception thrown by a message or a coroutine, as Unity's console would show it.
         public static readonly List<string> Errors = new List<string>();
 
-        public static int FrameCount { get; private set; }
+        static int FrameCount { get; set; }
 
         internal static string ActiveScene { get; private set; } = "";
 
@@ -365,17 +365,6 @@ namespace UnityEngine
 
         internal static GameObject FindActive(string name)
         {
-            if (name.Contains("/"))
-            {
-                string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-                foreach (var g in objects)
-                {
-                    if (g.transform.parent != null || g.name != parts[0] || !g.activeInHierarchy) continue;
-                    Transform found = parts.Length > 1 ? g.transform.Find(parts[1]) : g.transform;
-                    if (found != null && found.gameObject.activeInHierarchy) return found.gameObject;
-                }
-                return null;
-            }
             foreach (var g in objects)
             {
                 if (g.name == name && g.activeInHierarchy) return g;

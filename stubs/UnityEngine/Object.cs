@@ -257,10 +257,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => owner.GetComponent<T>();
 
-        public Component GetComponent(Type type) => owner.GetComponent(type);
-
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
-
         public Component GetComponentInChildren(Type type) => owner.GetComponentInChildren(type);
 
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();

@@ -42,11 +42,12 @@ namespace UnityEngine
 
         internal static void Reseed() => generator = Create();
 
-        public static float value => (float)generator.NextDouble();
+        // 0 to 1, both included
+        public static float value => (float)(generator.Next() / (double)(int.MaxValue - 1));
 
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
 
-        public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
+        public static float Range(float min, float max) => min + value * (max - min);
     }
 
     public enum SystemLanguage
