@@ -122,11 +122,9 @@ static class Scenes
         w.Name("UpgradesManager.dojoUpgradeButtonPrefab", c => w.Prefab("UpgradeButton", typeof(Button), typeof(UpgradeButton)));
         w.Name("NinjaStarManager.getStarsButtonPrefab", c => w.Prefab("NinjaStarButton", typeof(Button), typeof(NinjaStarButton)));
         // A button's level label shows with its lock, its cost with its price tag.
-        foreach (string button in new[] { "CharacterButton", "AccessoryButton", "ArenaButton", "UpgradeButton", "WordListButton" })
-        {
-            if (button != "WordListButton") w.Name(button + ".lockedObject", c => Holding(c, "lockedObject", "levelText"));
-            w.Name(button + ".unpurchasedObject", c => Holding(c, "unpurchasedObject", "costText"));
-        }
+        w.Name("DojoItemButton.lockedObject", c => Holding(c, "lockedObject", "levelText"));
+        w.Name("DojoItemButton.unpurchasedObject", c => Holding(c, "unpurchasedObject", "costText"));
+        w.Name("WordListButton.unpurchasedObject", c => Holding(c, "unpurchasedObject", "costText"));
         w.Name("MissionsManager.itemAchPrefab", c => w.Prefab("AchievementItem", typeof(AchievementItem)));
         w.Name("WordListsManager.selectWordListButtonPrefab", c => w.Prefab("SelectWordListButton", typeof(Button), typeof(SelectedWordListButton)));
         w.Name("MissionsManager.missionItemPrefab", c => w.Prefab("MissionItem", typeof(MissionItem)));

@@ -54,13 +54,16 @@ public class DojoButtonsTests
     // Labels, images and objects become children of the component's own; managers are the scene's.
     void Wire(Component c)
     {
-        foreach (FieldInfo f in c.GetType().GetFields(Fields))
+        for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
         {
-            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
-            Type type = f.FieldType;
-            if (type == typeof(Text) || type == typeof(Image)) f.SetValue(c, Child(c.gameObject, f.Name).AddComponent(type));
-            else if (type == typeof(GameObject)) f.SetValue(c, Child(c.gameObject, f.Name).AddComponent<Button>().gameObject);
-            else if (type.IsSubclassOf(typeof(MonoBehaviour)) && !type.IsAbstract && type.Assembly == typeof(GameLoop).Assembly) f.SetValue(c, Get(type));
+            foreach (FieldInfo f in t.GetFields(Fields))
+            {
+                if (!f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
+                Type type = f.FieldType;
+                if (type == typeof(Text) || type == typeof(Image)) f.SetValue(c, Child(c.gameObject, f.Name).AddComponent(type));
+                else if (type == typeof(GameObject)) f.SetValue(c, Child(c.gameObject, f.Name).AddComponent<Button>().gameObject);
+                else if (type.IsSubclassOf(typeof(MonoBehaviour)) && !type.IsAbstract && type.Assembly == typeof(GameLoop).Assembly) f.SetValue(c, Get(type));
+            }
         }
     }
 
@@ -71,7 +74,7 @@ public class DojoButtonsTests
         return go;
     }
 
-    static bool Shown(Component c, string field) => ((GameObject)c.GetType().GetField(field, Fields).GetValue(c)).activeSelf;
+    static bool Shown(Component c, string field) => ((GameObject)(c.GetType().GetField(field, Fields) ?? c.GetType().BaseType.GetField(field, Fields)).GetValue(c)).activeSelf;
 
     UpgradeButton Upgrade(UpgradesManager.Upgrade type, int level)
     {
