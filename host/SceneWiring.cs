@@ -126,8 +126,9 @@ class SceneWiring
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
                     if (!f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
+                    object current = f.GetValue(c);
                     if (named.TryGetValue(t.Name + "." + f.Name, out var value)) f.SetValue(c, value(c));
-                    else if (IsUnset(f.GetValue(c))) f.SetValue(c, Make(f.FieldType, f.Name, c, t.Name + "." + f.Name));
+                    else if (IsUnset(current)) f.SetValue(c, Make(f.FieldType, f.Name, c, t.Name + "." + f.Name, current));
                 }
             }
         }
@@ -135,10 +136,11 @@ class SceneWiring
 
     static bool IsUnset(object value) => value == null || (value is Object o && !o) || (value is ICollection list && list.Count == 0);
 
-    object Make(Type type, string name, Component owner, string field)
+    // As Unity's serializer: arrays and lists are never null.
+    object Make(Type type, string name, Component owner, string field, object current)
     {
         if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
-        if (!typeof(Object).IsAssignableFrom(type)) return Get(owner, name) ?? (type.IsGenericType ? Activator.CreateInstance(type) : null);
+        if (!typeof(Object).IsAssignableFrom(type)) return current ?? (type.IsGenericType ? Activator.CreateInstance(type) : null);
         if (type == typeof(Sprite) || type == typeof(AudioClip) || type == typeof(Texture) || type == typeof(Shader))
         {
             var asset = (Object)Activator.CreateInstance(type);

@@ -25,7 +25,7 @@ namespace UnityEngine
         // Every exception thrown by a message or a coroutine, as Unity's console would show it.
         public static readonly List<string> Errors = new List<string>();
 
-        static int FrameCount { get; set; }
+        static int frameCount;
 
         internal static string ActiveScene { get; private set; } = "";
 
@@ -39,7 +39,7 @@ namespace UnityEngine
             Errors.Clear();
             pendingScene = null;
             pendingAsync = null;
-            FrameCount = 0;
+            frameCount = 0;
             Resources.ClearCache();
             Random.Reseed();
             OpenScene(sceneName);
@@ -48,7 +48,7 @@ namespace UnityEngine
         // One frame: Start, coroutines, Update, then destroys and scene loads.
         public static void Step(float deltaTime, string typed)
         {
-            FrameCount++;
+            frameCount++;
             Time.deltaTime = deltaTime;
             Input.inputString = typed ?? "";
 
@@ -68,9 +68,10 @@ namespace UnityEngine
                 if (b.started && Live(b)) Call(b, "Update");
             }
 
-            foreach (var entry in destroys.ToArray())
+            var scheduled = destroys.ToArray();
+            destroys.Clear();
+            foreach (var entry in scheduled)
             {
-                destroys.Remove(entry);
                 float left = entry.Value - deltaTime;
                 if (left <= 0f) DestroyNow(entry.Key);
                 else destroys.Add(new KeyValuePair<Object, float>(entry.Key, left));
@@ -239,7 +240,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, startFrame = FrameCount };
+            var co = new Coroutine { owner = owner, startFrame = frameCount };
             co.stack.Push(routine);
             Advance(co);
             if (!co.done) coroutines.Add(co);
@@ -293,7 +294,7 @@ namespace UnityEngine
                     coroutines.Remove(co);
                     continue;
                 }
-                if (co.startFrame == FrameCount) continue;
+                if (co.startFrame == frameCount) continue;
                 if (co.wait is WaitForSeconds)
                 {
                     co.waitLeft -= deltaTime;
