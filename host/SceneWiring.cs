@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
-class SceneWiring
+public class SceneWiring
 {
     const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
@@ -91,26 +91,17 @@ class SceneWiring
         return sprites;
     }
 
-    public static void Set(object target, string field, object value)
-    {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, Fields);
-            if (f != null)
-            {
-                f.SetValue(target, value);
-                return;
-            }
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
-    }
+    public static void Set(object target, string field, object value) => Field(target, field).SetValue(target, value);
 
-    public static object Get(object target, string field)
+    public static object Get(object target, string field) => Field(target, field).GetValue(target);
+
+    // The field of that name, declared by the target's class or one it derives from.
+    static FieldInfo Field(object target, string field)
     {
         for (Type t = target.GetType(); t != null; t = t.BaseType)
         {
             FieldInfo f = t.GetField(field, Fields);
-            if (f != null) return f.GetValue(target);
+            if (f != null) return f;
         }
         throw new MissingFieldException(target.GetType().Name, field);
     }

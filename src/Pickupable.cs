@@ -43,9 +43,10 @@ public class Pickupable : MonoBehaviour
         Destroy(gameObject);
 
         var mainGame = GameObject.Find("MainGame");
-        if (mainGame != null && mainGame.GetComponent<MainGameScreen>().GetGameMode() != MainGameScreen.GameMode.GM_None)
+        var mainGameScreen = mainGame != null ? mainGame.GetComponent<MainGameScreen>() : null;
+        if (mainGameScreen != null && mainGameScreen.GetGameMode() != MainGameScreen.GameMode.GM_None)
         {
-            mainGame.GetComponent<MainGameScreen>().GotPickupable(pickupType);
+            mainGameScreen.GotPickupable(pickupType);
             return;
         }
 

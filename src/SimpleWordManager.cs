@@ -66,7 +66,7 @@ public class SimpleWordManager
 		selectedWordList = loadWordList(wordListName);
 	}
 
-	private List<string> loadWordList(string wordListName)
+	public static List<string> loadWordList(string wordListName)
 	{
 		List<string> words = new List<string>();
 		foreach (List<string> row in CSVParser.parseCSV(wordListsFolder + wordListName, ';'))

@@ -47,10 +47,7 @@ public class WordManager : ManagerBase<WordManager>
 
         foreach (string keyword in WordListsManager.wordListsKeywords)
         {
-            foreach (List<string> row in CSVParser.parseCSV("WordLists/" + keyword, ';'))
-            {
-                words.Add(row[0]);
-            }
+            words.AddRange(SimpleWordManager.loadWordList(keyword));
         }
         words.Sort((a, b) => a.Length - b.Length);
         Debug.Log("WordManager :: loaded " + words.Count + " words");

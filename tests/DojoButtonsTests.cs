@@ -74,7 +74,7 @@ public class DojoButtonsTests
         return go;
     }
 
-    static bool Shown(Component c, string field) => ((GameObject)(c.GetType().GetField(field, Fields) ?? c.GetType().BaseType.GetField(field, Fields)).GetValue(c)).activeSelf;
+    static bool Shown(Component c, string field) => ((GameObject)SceneWiring.Get(c, field)).activeSelf;
 
     UpgradeButton Upgrade(UpgradesManager.Upgrade type, int level)
     {
@@ -234,7 +234,7 @@ public class DojoButtonsTests
         Assert.Equal(10, stars.PlayerNinjaStars);
         Assert.Equal(3, stars.StarPack2_NumPurchased);
         Assert.Equal(0, stars.StarPack1_NumPurchased);
-        Assert.Equal("3", ((Text)typeof(NinjaStarButton).GetField("numPurchasedText", Fields).GetValue(pack)).text);
+        Assert.Equal("3", ((Text)SceneWiring.Get(pack, "numPurchasedText")).text);
 
         Assert.True(Shown(doubler, "unpurchasedObject"));
         doubler.OnSelect();

@@ -29,7 +29,7 @@ public class FightGameModeTests
         Engine.Step(Frame, "");
         fightManager.InitPlayerFromMainMenu();
         mode.InitializeFightGameMode();
-        ninjas = (NinjaEnemy[])typeof(FightGameMode).GetField("ninjas", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mode);
+        ninjas = (NinjaEnemy[])SceneWiring.Get(mode, "ninjas");
     }
 
     void Build()
@@ -55,10 +55,10 @@ public class FightGameModeTests
         fightManager.actors = new CharacterScript[(int)FightManager.Characters.C_NumOfActors];
         fightManager.oneTimeParticles = new List<ParticleSystem>();
         fightManager.levelUpParticles = Child(fightManager.gameObject, "LevelUp").AddComponent<ParticleSystem>();
-        Set(fightManager, "CharacterPrefab", character.gameObject);
+        SceneWiring.Set(fightManager, "CharacterPrefab", character.gameObject);
         new GameObject("WordManager").AddComponent<WordManager>();
         pickups = new GameObject("PickupManager").AddComponent<PickupManager>();
-        Set(pickups, "pickupablePrefabs", new[] { coin });
+        SceneWiring.Set(pickups, "pickupablePrefabs", new[] { coin });
 
         mode = new GameObject("FightGameMode").AddComponent<FightGameMode>();
         foreach (FieldInfo f in typeof(FightGameMode).GetFields(BindingFlags.Instance | BindingFlags.Public))
@@ -80,9 +80,6 @@ public class FightGameModeTests
         go.transform.SetParent(parent.transform, false);
         return go;
     }
-
-    static void Set(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
     // Runs frames, with nothing typed, until done() or the seconds are up; look() sees each frame first.
     bool RunUntil(Func<bool> done, float seconds, Action look = null)

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -29,8 +28,6 @@ public class GameTests : IDisposable
 
     static T One<T>() where T : Component => (T)Engine.ActiveComponents(typeof(T))[0];
 
-    static object Field(object target, string name) =>
-        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 
     static void StartRound(Game game)
     {
@@ -44,8 +41,8 @@ public class GameTests : IDisposable
     static string OpponentWord()
     {
         var loop = One<GameLoop>();
-        int opponent = (int)Field(loop, "currentOpponent");
-        return opponent < 0 ? null : ((Ninja[])Field(loop, "ninjas"))[opponent].NinjaWord;
+        int opponent = (int)SceneWiring.Get(loop, "currentOpponent");
+        return opponent < 0 ? null : ((Ninja[])SceneWiring.Get(loop, "ninjas"))[opponent].NinjaWord;
     }
 
     [Fact]
@@ -95,7 +92,7 @@ public class GameTests : IDisposable
         var panel = One<GameOverPanel>();
         Assert.True(panel.NinjasDefeated > 10);
         Assert.NotEqual("100%", panel.Accuracy);
-        Assert.True(((GameObject)Field(One<NinjasUI>(), "rewardsPanel")).activeSelf);
+        Assert.True(((GameObject)SceneWiring.Get(One<NinjasUI>(), "rewardsPanel")).activeSelf);
         Assert.Contains(panel.NinjasDefeated.ToString(), game.Screen());
         Assert.Empty(Engine.Errors);
     }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -24,8 +23,6 @@ public class MiniGameTests
 
     static T One<T>() where T : Component => (T)Engine.ActiveComponents(typeof(T))[0];
 
-    static object Field(object target, string name) =>
-        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 
     static bool Over(GameObject endGameGui) => endGameGui.activeSelf;
 
@@ -37,7 +34,7 @@ public class MiniGameTests
         var mode = One<FightGameMode>();
         for (int frame = 0; frame < 60 * 30 && !Over(mode.endGameGui); frame++)
         {
-            var ninja = ((NinjaEnemy[])Field(mode, "ninjas")).FirstOrDefault(n => n.currentNinjaState() == NinjaEnemy.eNinjaState.Moving);
+            var ninja = ((NinjaEnemy[])SceneWiring.Get(mode, "ninjas")).FirstOrDefault(n => n.currentNinjaState() == NinjaEnemy.eNinjaState.Moving);
             game.Frame(ninja == null ? "" : ninja.Word);
         }
 
@@ -70,7 +67,7 @@ public class MiniGameTests
         Assert.Contains("NinjaGame/word", game.Screen());
 
         game.Wait(50f);
-        Assert.True(((GameObject)Field(mode, "winGroup")).activeSelf);
+        Assert.True(((GameObject)SceneWiring.Get(mode, "winGroup")).activeSelf);
     }
 
     [Fact]

@@ -35,25 +35,25 @@ public class RoundTests
     {
         left = New<Ninja>("NinjaLeft");
         right = New<Ninja>("NinjaRight");
-        Set(right, "ninjaPosition", Ninja.NinjaPosition.Right);
+        SceneWiring.Set(right, "ninjaPosition", Ninja.NinjaPosition.Right);
         loop = New<GameLoop>("GameManager");
         player = (Player)Get(typeof(Player));
-        Set(loop, "ninjas", new[] { left, right });
-        Set(loop, "ninjaWordLabels", new[] { Child(loop, "WordLeft").AddComponent<Text>(), Child(loop, "WordRight").AddComponent<Text>() });
-        Set(loop, "ninjaSpawns", new[] { Spawn(loop, -8f), Spawn(loop, 8f) });
+        SceneWiring.Set(loop, "ninjas", new[] { left, right });
+        SceneWiring.Set(loop, "ninjaWordLabels", new[] { Child(loop, "WordLeft").AddComponent<Text>(), Child(loop, "WordRight").AddComponent<Text>() });
+        SceneWiring.Set(loop, "ninjaSpawns", new[] { Spawn(loop, -8f), Spawn(loop, 8f) });
         var gui = (GUIWrangler)Get(typeof(GUIWrangler));
-        Set(gui, "heartImagesThree", three);
-        Set(gui, "heartImagesFive", five);
+        SceneWiring.Set(gui, "heartImagesThree", three);
+        SceneWiring.Set(gui, "heartImagesFive", five);
         var pickups = (PickupsManager)Get(typeof(PickupsManager));
         GameObject coin = Child(pickups, "Coin");
         coin.SetActive(false);
         coin.AddComponent<Pickup>();
-        for (int i = 1; i <= 5; i++) Set(pickups, "CoinPrefab" + i, coin);
+        for (int i = 1; i <= 5; i++) SceneWiring.Set(pickups, "CoinPrefab" + i, coin);
         GameObject xp = Child(pickups, "xpPickup");
         xp.AddComponent<Animator>();
         xp.AddComponent<Pickup>();
-        Set(pickups, "xpPickup", xp);
-        Set(Get(typeof(AudioItem)), "audiomanager", Get(typeof(AudioManager)));
+        SceneWiring.Set(pickups, "xpPickup", xp);
+        SceneWiring.Set(Get(typeof(AudioItem)), "audiomanager", Get(typeof(AudioManager)));
         ((WordListsManager)Get(typeof(WordListsManager))).ChosenCategory = "0_wordlist_general1";
         foreach (Component c in scene.ToArray()) Wire(c);
         foreach (Component c in new Component[] { player, left, right, loop, Get(typeof(TimeUpPanel)) }) c.gameObject.SetActive(true);
@@ -113,11 +113,7 @@ public class RoundTests
         return point;
     }
 
-    static object Field(object target, string name) => target.GetType().GetField(name, Fields).GetValue(target);
-
-    static void Set(object target, string name, object value) => target.GetType().GetField(name, Fields).SetValue(target, value);
-
-    Sprite Hearts => ((Image)Field(Get(typeof(GUIWrangler)), "heartsUI")).overrideSprite;
+    Sprite Hearts => ((Image)SceneWiring.Get(Get(typeof(GUIWrangler)), "heartsUI")).overrideSprite;
 
     // Frames until the condition holds (true) or the time runs out (false).
     static bool Run(float seconds, Func<bool> until = null, string typed = "")
@@ -143,7 +139,7 @@ public class RoundTests
         StartRound();
         Assert.Same(three[0], Hearts);
         Assert.True(left.canBeAssignedAsOpponent());
-        Assert.Contains(left.NinjaWord, ((Text)Field(left, "wordLabel")).text);
+        Assert.Contains(left.NinjaWord, ((Text)SceneWiring.Get(left, "wordLabel")).text);
 
         // Paused, the ninja stands still.
         Run(1f);
@@ -187,7 +183,7 @@ public class RoundTests
         float ninjaX = left.transform.position.x;
 
         Assert.True(Run(1f, () => player.transform.position.x < ninjaX + 2f));
-        var coins = (GameObject)Field(Get(typeof(PickupsManager)), "coinHolder");
+        var coins = (GameObject)SceneWiring.Get(Get(typeof(PickupsManager)), "coinHolder");
         Assert.True(Run(1f, () => coins.transform.childCount == 1));
         Assert.True(Run(1f, () => player.transform.position.x == 0f));
         Assert.True(Run(1f, () => left.isReadyToSpawn()));
@@ -210,8 +206,8 @@ public class RoundTests
     [Fact]
     public void TimeUpPanelShowsInTheLastSecondsUntilTheRoundEnds()
     {
-        Set(loop, "roundLength", 4f);
-        var panel = (GameObject)Field(Get(typeof(TimeUpPanel)), "panel");
+        SceneWiring.Set(loop, "roundLength", 4f);
+        var panel = (GameObject)SceneWiring.Get(Get(typeof(TimeUpPanel)), "panel");
         StartRound();
         Assert.False(panel.activeSelf);
         Assert.True(Run(3f, () => panel.activeSelf));

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -65,7 +64,7 @@ public class WordsAndLanguageTests
             var go = new GameObject("SceneManagement");
             language = go.AddComponent<SelectedLanguage>();
             var scenes = go.AddComponent<NinjaSceneManagement>();
-            typeof(NinjaSceneManagement).GetField("selectedLanguage", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(scenes, language);
+            SceneWiring.Set(scenes, "selectedLanguage", language);
         };
         try
         {
