@@ -19,6 +19,8 @@ public class Game
     public Game(string firstScene)
     {
         Engine.SceneBuilder = Scenes.Build;
+        // The project's script execution order: the accessory data loads before the save, which loads before the rest.
+        Engine.ExecutionOrder = new[] { typeof(AccessoryPlacement), typeof(SaveGameManager) };
         Engine.Boot(firstScene);
     }
 

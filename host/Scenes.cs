@@ -51,6 +51,9 @@ static class Scenes
     static void Fight(SceneWiring w)
     {
         SceneManagement(w);
+        // The rate-us panel, beside the language panel, closed.
+        w.Place("RateUsPanel", null, typeof(RateUsPanel));
+        w.Hide("RateUsPanel.panel", "RateUsPanel.thanksText");
         GameObject camera = w.Place("Main Camera", null, typeof(Camera), typeof(Animator));
         GameObject canvas = w.Place("NinjasUICanvas", null, typeof(DialogueUI), typeof(NinjasUI));
         GameObject endGame = w.Place("EndGamePanel", canvas.transform, typeof(Animator), typeof(GameOverPanel));
@@ -208,6 +211,8 @@ static class Scenes
             w.Name(mode + ".hearts", c => Enumerable.Range(0, 3).Select(i => Child(c.transform, "heart").AddComponent<Image>()).ToArray());
             w.Name(mode + ".emptyHearts", c => Enumerable.Range(0, 3).Select(i => Child(c.transform, "emptyHeart").AddComponent<Image>()).ToArray());
         }
+        foreach (string end in new[] { "winGroup", "loseGroup", "bestStreakLabel", "coinsEarnedLabel", "ninjasDefeatedLabel", "accuracyLabel", "leaveButton" })
+            w.Under("FightGameMode." + end, c => ((FightGameMode)c).endGameGui.transform);
         w.Name("DojoGameMode.screens", c => Enum.GetNames(typeof(DojoGameMode.Screens)).Select(screen => Shown(Child(c.transform, screen), screen == "MainMenu")).ToArray());
         w.Wire();
     }

@@ -14,9 +14,22 @@ public class AccessoryButton : DojoItemButton
     private CharacterManager.AccessoryButtonUIState buttonState;
 
     //getters setters
-    public Sprite AccessoryImage { get => itemImage.sprite; set => itemImage.sprite = value; }
-    public CharacterManager.AcccessoryType CharAccType { get => accType; set => accType = value; }
-    public CharacterManager.AccessoryButtonUIState accessoryButtonState { get => buttonState; }
+    public Sprite AccessoryImage
+    {
+        set { itemImage.sprite = value; }
+        get { return itemImage.sprite; }
+    }
+
+    public CharacterManager.AcccessoryType CharAccType
+    {
+        set { accType = value; }
+        get { return accType; }
+    }
+
+    public CharacterManager.AccessoryButtonUIState accessoryButtonState
+    {
+        get { return buttonState; }
+    }
 
     public void AttachCharacter(Character _character) { character = _character; }
     public void AttachCharacterManager(CharacterManager _characterManager) { characterManager = _characterManager; }
@@ -24,7 +37,10 @@ public class AccessoryButton : DojoItemButton
     private void ChangeButtonState(CharacterManager.AccessoryButtonUIState state)
     {
         buttonState = state;
-        ShowState(state == CharacterManager.AccessoryButtonUIState.Locked, state == CharacterManager.AccessoryButtonUIState.Unpurchased, state == CharacterManager.AccessoryButtonUIState.Purchased, state == CharacterManager.AccessoryButtonUIState.Active);
+        ShowState(state == CharacterManager.AccessoryButtonUIState.Locked,
+            state == CharacterManager.AccessoryButtonUIState.Unpurchased,
+            state == CharacterManager.AccessoryButtonUIState.Purchased,
+            state == CharacterManager.AccessoryButtonUIState.Active);
     }
 
     public void LockedState() { ChangeButtonState(CharacterManager.AccessoryButtonUIState.Locked); }

@@ -30,7 +30,6 @@ public class AccessoryInfo
         ComputerHead
     }
 
-    public AccessoryType m_eType;
     public string m_strAssetName;
     public string m_strBone;
 
@@ -44,7 +43,6 @@ public class AccessoryInfo
 
     public AccessoryInfo(AccessoryType p_eType, string p_strAssetName, string p_strBone, Vector3 p_vScale, Vector3 p_vOffset, Quaternion p_qRotation)
     {
-        m_eType = p_eType;
         m_strAssetName = p_strAssetName;
         m_strBone = p_strBone;
         m_vScale = p_vScale;

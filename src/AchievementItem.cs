@@ -13,13 +13,11 @@ public class AchievementItem : MonoBehaviour
 
     public string Title
     {
-        get => titleText.text;
-        set => titleText.text = value;
+        set { titleText.text = value; }
     }
 
     public string Description
     {
-        get => descriptionText.text;
-        set => descriptionText.text = value;
+        set { descriptionText.text = value; }
     }
 }

@@ -13,16 +13,32 @@ public class ArenaButton : DojoItemButton
     private ArenaSettingManager.ArenaButtonUIState buttonState;
 
     //getters setters
-    public Sprite ArenaImage { get => itemImage.sprite; set => itemImage.sprite = value; }
-    public ArenaSettingManager.Arena Arena { get => arena; set => arena = value; }
-    public ArenaSettingManager.ArenaButtonUIState arenaButtonState { get => buttonState; }
+    public Sprite ArenaImage
+    {
+        set { itemImage.sprite = value; }
+        get { return itemImage.sprite; }
+    }
+
+    public ArenaSettingManager.Arena Arena
+    {
+        set { arena = value; }
+        get { return arena; }
+    }
+
+    public ArenaSettingManager.ArenaButtonUIState arenaButtonState
+    {
+        get { return buttonState; }
+    }
 
     public void AttachArenaManager(ArenaSettingManager _arenaManager) { arenaManager = _arenaManager; }
 
     private void ChangeButtonState(ArenaSettingManager.ArenaButtonUIState state)
     {
         buttonState = state;
-        ShowState(state == ArenaSettingManager.ArenaButtonUIState.Locked, state == ArenaSettingManager.ArenaButtonUIState.Unpurchased, state == ArenaSettingManager.ArenaButtonUIState.Purchased, state == ArenaSettingManager.ArenaButtonUIState.Active);
+        ShowState(state == ArenaSettingManager.ArenaButtonUIState.Locked,
+            state == ArenaSettingManager.ArenaButtonUIState.Unpurchased,
+            state == ArenaSettingManager.ArenaButtonUIState.Purchased,
+            state == ArenaSettingManager.ArenaButtonUIState.Active);
     }
 
     public void LockedState() { ChangeButtonState(ArenaSettingManager.ArenaButtonUIState.Locked); }

@@ -4,7 +4,7 @@ using UnityEngine;
 public static class CSVParser
 {
     // Loads the TextAsset of that resource name and returns its rows of fields.
-    // No header row; blank lines are dropped, empty fields are kept, fields are trimmed (which also takes off the \r of CRLF files)
+    // No header row; blank lines are dropped, empty fields are kept
     public static List<List<string>> parseCSV(string resourceName, char separator)
     {
         List<List<string>> rows = new List<List<string>>();
@@ -16,20 +16,15 @@ public static class CSVParser
             return rows;
         }
 
-        string[] lines = textAsset.text.TrimStart('\uFEFF').Split('\n');
+        string[] lines = textAsset.text.Split('\n');
         for (int i = 0; i < lines.Length; i++)
         {
-            if (lines[i].Trim().Length == 0)
+            if (lines[i].Length == 0)
             {
                 continue;
             }
 
-            List<string> fields = new List<string>();
-            foreach (string field in lines[i].Split(separator))
-            {
-                fields.Add(field.Trim());
-            }
-            rows.Add(fields);
+            rows.Add(new List<string>(lines[i].Split(separator)));
         }
 
         return rows;

@@ -199,6 +199,7 @@ public class Character : MonoBehaviour
 				UnloadAccessory(accessoryBoth);
 				accessoryBoth = null;
 			}
+			currFaceAccType = currHeadAccType = currBothAccType = CharacterManager.AcccessoryType.None;
 		}
 		// It is a face or head accessory
 		else

@@ -15,10 +15,28 @@ public class CharacterButton : DojoItemButton
     private CharacterManager.CharacterButtonUIState buttonState;
 
     //getters setters
-    public Sprite CharacterImage { get => itemImage.sprite; set => itemImage.sprite = value; }
-    public int Index { get => index; set => index = value; }
-    public CharacterManager.CharacterType CharType { get => charType; set => charType = value; }
-    public CharacterManager.CharacterButtonUIState characterButtonState { get => buttonState; }
+    public Sprite CharacterImage
+    {
+        set { itemImage.sprite = value; }
+        get { return itemImage.sprite; }
+    }
+
+    public int Index
+    {
+        set { index = value; }
+        get { return index; }
+    }
+
+    public CharacterManager.CharacterType CharType
+    {
+        set { charType = value; }
+        get { return charType; }
+    }
+
+    public CharacterManager.CharacterButtonUIState characterButtonState
+    {
+        get { return buttonState; }
+    }
 
     public void AttachCharacter(Character _character) { character = _character; }
     public void AttachCharacterManager(CharacterManager _characterManager) { characterManager = _characterManager; }
@@ -26,7 +44,10 @@ public class CharacterButton : DojoItemButton
     private void ChangeButtonState(CharacterManager.CharacterButtonUIState state)
     {
         buttonState = state;
-        ShowState(state == CharacterManager.CharacterButtonUIState.Locked, state == CharacterManager.CharacterButtonUIState.Unpurchased, state == CharacterManager.CharacterButtonUIState.Purchased, state == CharacterManager.CharacterButtonUIState.Active);
+        ShowState(state == CharacterManager.CharacterButtonUIState.Locked,
+            state == CharacterManager.CharacterButtonUIState.Unpurchased,
+            state == CharacterManager.CharacterButtonUIState.Purchased,
+            state == CharacterManager.CharacterButtonUIState.Active);
     }
 
     public void LockedState() { ChangeButtonState(CharacterManager.CharacterButtonUIState.Locked); }

@@ -8,7 +8,6 @@ public class DojoItemButton : MonoBehaviour
 {
     //references to the managers, attached by the button's manager
     protected NinjasUI ninjasUI;
-    private CoinsManager coinsManager;
 
     //UI based vars
     [Header("UI Elements")]
@@ -30,14 +29,38 @@ public class DojoItemButton : MonoBehaviour
     private bool isPurchased;
 
     //getters setters
-    public string Name { get => nameText.text; set => nameText.text = value; }
-    public int Cost { get => cost; set { cost = value; costText.text = value.ToString(); } }
-    public int Level { get => level; set { level = value; levelText.text = value.ToString(); } }
-    public string Keyword { get => keyword; set => keyword = value; }
-    public bool IsPurchased { get => isPurchased; set => isPurchased = value; }
+    public string Name
+    {
+        set { nameText.text = value; }
+        get { return nameText.text; }
+    }
+
+    public int Cost
+    {
+        set { cost = value; costText.text = value.ToString(); }
+        get { return cost; }
+    }
+
+    public int Level
+    {
+        set { level = value; levelText.text = value.ToString(); }
+        get { return level; }
+    }
+
+    public string Keyword
+    {
+        set { keyword = value; }
+        get { return keyword; }
+    }
+
+    public bool IsPurchased
+    {
+        set { isPurchased = value; }
+        get { return isPurchased; }
+    }
 
     public void AttachNinjasUI(NinjasUI _ninjasUI) { ninjasUI = _ninjasUI; }
-    public void AttachCoinsManager(CoinsManager _coinsManager) { coinsManager = _coinsManager; }
+    public void AttachCoinsManager(CoinsManager _coinsManager) { }
 
     //Shows exactly one state object; an item owned or in use is purchased
     protected void ShowState(bool locked, bool unpurchased, bool purchased, bool active)

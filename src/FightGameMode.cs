@@ -418,7 +418,6 @@ public class FightGameMode : MonoBehaviour
     public void HandleNinjaAttack()
     {
         playerHealth--;
-        refreshHeartsUI();
         SwapFullHeartForEmpty();
 
         ninjasFinished++;
@@ -512,7 +511,7 @@ public class FightGameMode : MonoBehaviour
                     playerHealth = FightGameMode.MAX_HP;
                     refreshHeartsUI();
 
-                    coinsCollected = 0;
+                    CoinsCollected = 0;
                     coinsSpawned = 0;
                     ninjasDefeated = 0;
                     longestStreak = 0;
@@ -742,7 +741,7 @@ public class FightGameMode : MonoBehaviour
     {
         if (p_eType == Pickupable.PickupType.Coin)
         {
-            coinsCollected++;
+            CoinsCollected++;
             Stats.TotalCoinsCollectedInNinjas++;
         }
     }
@@ -759,7 +758,7 @@ public class FightGameMode : MonoBehaviour
                 coinsSpawned++;
                 ManagerBase<PickupManager>.GetInstance().Spawn (Pickupable.PickupType.Coin, player.transform.position, "LostInNinjas" ); 
             }
-            coinsCollected /= 2;
+            CoinsCollected /= 2;
             comboStreak = 0;
             ninjasFinished++;
         }

@@ -47,7 +47,6 @@ public class Ninja : MonoBehaviour
 	// Set by GameLoop when a letter typed for this ninja's word is wrong: the word shows red for a moment
 	public bool IncorrectLetter
 	{
-		get { return incorrectLetter; }
 		set
 		{
 			incorrectLetter = value;

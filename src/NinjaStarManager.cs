@@ -100,25 +100,15 @@ public class NinjaStarManager : MonoBehaviour
     // Also checks missions to see if they are completed
     public void AddNinjaStars(int _num)
     {
-        int numStars = 0;
-
-        // if the ninja star doubler is in effect
-        // double the number of ninja stars
-        if (ninjaStarDoubler)
-        {
-            numStars = _num * 2;
-        }
-        else
-        {
-            numStars = _num;
-        }
+        // the ninja star doubler is already in _num (LevelManager.DetermineStarsReward)
+        int numStars = _num;
 
         // add the stars to the total number of stars
         // earned in the game and assign to total stars
         PlayerNinjaStars += numStars;
         StarsTotal += numStars;
 
-        ninjasUI.UpdateCoinText();
+        ninjasUI.UpdateStarsText();
 
         // check if missions are complete
         missionsManager.CheckMissionCompletion(MissionsManager.CheckType.NinjaStar);

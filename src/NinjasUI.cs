@@ -462,7 +462,7 @@ public class NinjasUI : MonoBehaviour
             missionsManager.CheckMissionCompletion(MissionsManager.CheckType.Navigation);
             saveGameManager.SaveGameState();
         }
-        googlePlayManager.ShowLeaderboards();
+        googlePlayManager.GPLeaderboardButton();
         Debug.Log("NinjasUI:: Leaderboard Button Pressed!");
     }
 
@@ -872,6 +872,7 @@ public class NinjasUI : MonoBehaviour
      * ========================= */
     public void giveUpButtonPressed() {
         Debug.Log("NinjasUI:: Give up Button Pressed!");
+        UpdateGamePaused();
         onScreenKeyboard.DisableKeyboard();
         GiveUpButton.interactable = false;
         UseNinjaStarButton.interactable = false;

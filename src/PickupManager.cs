@@ -13,7 +13,10 @@ public class PickupManager : ManagerBase<PickupManager>
 
     public void Spawn(Pickupable.PickupType p_eType, Vector3 p_vPos, string p_strReason)
     {
-        pickupables.Add(Instantiate(pickupablePrefabs[(int)p_eType], p_vPos, Quaternion.identity));
+        GameObject pickupable = Instantiate(pickupablePrefabs[(int)p_eType], p_vPos, Quaternion.identity);
+        // coins spilled by a hit are lost: they go without being counted
+        pickupable.GetComponent<Pickupable>().Lost = p_strReason == "LostInNinjas";
+        pickupables.Add(pickupable);
         Debug.Log("PickupManager :: spawned a " + p_eType + " (" + p_strReason + ")");
     }
 

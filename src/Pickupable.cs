@@ -16,6 +16,9 @@ public class Pickupable : MonoBehaviour
     // how long it waits to be tapped before it is collected anyway
     float waitTime = 3.0f;
 
+    // spilled by a hit: it goes without being counted
+    public bool Lost { get; set; }
+
     void Update()
     {
         if (waitTime > 0.0f)
@@ -41,16 +44,23 @@ public class Pickupable : MonoBehaviour
     void Collect()
     {
         Destroy(gameObject);
-
-        var mainGame = GameObject.Find("MainGame");
-        var mainGameScreen = mainGame != null ? mainGame.GetComponent<MainGameScreen>() : null;
-        if (mainGameScreen != null && mainGameScreen.GetGameMode() != MainGameScreen.GameMode.GM_None)
+        if (Lost)
         {
-            mainGameScreen.GotPickupable(pickupType);
             return;
         }
 
-        var fightGame = GameObject.Find("FightGameMode");
+        GameObject mainGame = GameObject.Find("MainGame");
+        if (mainGame != null)
+        {
+            MainGameScreen mainGameScreen = mainGame.GetComponent<MainGameScreen>();
+            if (mainGameScreen != null && mainGameScreen.GetGameMode() != MainGameScreen.GameMode.GM_None)
+            {
+                mainGameScreen.GotPickupable(pickupType);
+                return;
+            }
+        }
+
+        GameObject fightGame = GameObject.Find("FightGameMode");
         if (fightGame != null)
         {
             fightGame.GetComponent<FightGameMode>().GotPickupable(pickupType);

@@ -144,6 +144,11 @@ public class Player : MonoBehaviour
 	// Dashes to the defeated ninja, stopping at striking distance, then attacks
 	public void moveToNinjaAtPosition(float ninjaX)
 	{
+		// an attack still in progress lands before the next dash
+		if (currentState == ePlayerState.Dashing || currentState == ePlayerState.Attacking)
+		{
+			pickupsManager.OnHit();
+		}
 		targetX = ninjaX > transform.position.x ? ninjaX - attackDistance : ninjaX + attackDistance;
 		currentState = ePlayerState.Dashing;
 		SetBodyBool(CharacterManager.BodyAnims.Dashing, true);

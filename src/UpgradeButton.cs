@@ -13,16 +13,32 @@ public class UpgradeButton : DojoItemButton
     private UpgradesManager.UpgradeButtonUIState buttonState;
 
     //getters setters
-    public Sprite IconImage { get => itemImage.sprite; set => itemImage.sprite = value; }
-    public UpgradesManager.Upgrade UpgradeType { get => upgradeType; set => upgradeType = value; }
-    public UpgradesManager.UpgradeButtonUIState ButtonState { get => buttonState; }
+    public Sprite IconImage
+    {
+        set { itemImage.sprite = value; }
+        get { return itemImage.sprite; }
+    }
+
+    public UpgradesManager.Upgrade UpgradeType
+    {
+        set { upgradeType = value; }
+        get { return upgradeType; }
+    }
+
+    public UpgradesManager.UpgradeButtonUIState ButtonState
+    {
+        get { return buttonState; }
+    }
 
     public void AttachUpgradesManager(UpgradesManager _upgradesManager) { upgradesManager = _upgradesManager; }
 
     private void ChangeButtonState(UpgradesManager.UpgradeButtonUIState state)
     {
         buttonState = state;
-        ShowState(state == UpgradesManager.UpgradeButtonUIState.Locked, state == UpgradesManager.UpgradeButtonUIState.Unpurchased, state == UpgradesManager.UpgradeButtonUIState.Purchased, state == UpgradesManager.UpgradeButtonUIState.Active);
+        ShowState(state == UpgradesManager.UpgradeButtonUIState.Locked,
+            state == UpgradesManager.UpgradeButtonUIState.Unpurchased,
+            state == UpgradesManager.UpgradeButtonUIState.Purchased,
+            state == UpgradesManager.UpgradeButtonUIState.Active);
     }
 
     public void LockedState() { ChangeButtonState(UpgradesManager.UpgradeButtonUIState.Locked); }

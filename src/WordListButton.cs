@@ -8,7 +8,6 @@ public class WordListButton : MonoBehaviour
 {
     //references to the managers, attached by WordListsManager
     private NinjasUI ninjasUI;
-    private CoinsManager coinsManager;
 
     //UI based vars
     [Header("UI Elements")]
@@ -35,7 +34,7 @@ public class WordListButton : MonoBehaviour
     public WordListsManager.WordListButtonUIState wlButtonState { get => buttonState; }
 
     public void AttachNinjasUI(NinjasUI _ninjasUI) { ninjasUI = _ninjasUI; }
-    public void AttachCoinsManager(CoinsManager _coinsManager) { coinsManager = _coinsManager; }
+    public void AttachCoinsManager(CoinsManager _coinsManager) { }
 
     private void ChangeButtonState(WordListsManager.WordListButtonUIState state)
     {

@@ -49,8 +49,13 @@ public class WordManager : ManagerBase<WordManager>
         {
             words.AddRange(SimpleWordManager.loadWordList(keyword));
         }
-        words.Sort((a, b) => a.Length - b.Length);
+        words.Sort(CompareLength);
         Debug.Log("WordManager :: loaded " + words.Count + " words");
+    }
+
+    static int CompareLength(string a, string b)
+    {
+        return a.Length - b.Length;
     }
 
     /// <summary>
@@ -59,7 +64,14 @@ public class WordManager : ManagerBase<WordManager>
     /// </summary>
     public string GetNinjaWord(float p_fDifficulty, List<string> p_UsedWords)
     {
-        List<string> wordsLeft = words.FindAll(word => !p_UsedWords.Contains(word));
+        List<string> wordsLeft = new List<string>();
+        foreach (string word in words)
+        {
+            if (!p_UsedWords.Contains(word))
+            {
+                wordsLeft.Add(word);
+            }
+        }
 
         int range = wordsLeft.Count / 10 + 1;
         int start = Mathf.RoundToInt(Mathf.Clamp01(p_fDifficulty) * (wordsLeft.Count - range));

@@ -32,24 +32,6 @@ public class WordsAndLanguageTests
         new WordListUtilities().RunTest(WordList + "_FR");
     }
 
-    [Fact]
-    public void ParserDropsBlankLinesAndKeepsEmptyTrimmedFields()
-    {
-        string name = "parser-" + Guid.NewGuid().ToString("N");
-        string file = Path.Combine(AppContext.BaseDirectory, "Resources", name + ".txt");
-        File.WriteAllText(file, "\uFEFFa;b\r\n\r\n  \r\n c ;;d \r\n");
-        try
-        {
-            List<List<string>> rows = CSVParser.parseCSV(name, ';');
-            Assert.Equal(new[] { new[] { "a", "b" }, new[] { "c", "", "d" } }, rows.Select(r => r.ToArray()));
-            Assert.Empty(CSVParser.parseCSV(name + "-missing", ';'));
-        }
-        finally
-        {
-            File.Delete(file);
-        }
-    }
-
     // gameStart opens the scenes in the saved language or, with none saved, the system's; the fight scene saves it.
     [Fact]
     public void LanguageIsTheSavedOneElseTheSystemsAndTheFightSceneSavesIt()

@@ -8,15 +8,13 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly HashSet<string> triggers = new HashSet<string>();
 
         public int layerCount => 1;
 
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
-        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
-        public void SetTrigger(string name) => triggers.Add(name);
+        public float GetFloat(string name) => 0f;
+        public void SetTrigger(string name) { }
         public void SetLayerWeight(int layerIndex, float weight) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo();
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex) => new AnimatorTransitionInfo();
@@ -65,11 +63,13 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
+        bool playing;
+
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public bool isPlaying => false;
-        public void Play() { }
-        public void Stop() { }
+        public bool isPlaying => playing;
+        public void Play() => playing = true;
+        public void Stop() => playing = false;
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -21,6 +22,9 @@ namespace UnityEngine
 
         // Builds the named scene's objects; the host sets it.
         public static Action<string> SceneBuilder;
+
+        // The project's script execution order: these types wake first, in this order; the rest as they were made.
+        public static Type[] ExecutionOrder = new Type[0];
 
         // Every exception thrown by a message or a coroutine, as Unity's console would show it.
         public static readonly List<string> Errors = new List<string>();
@@ -137,10 +141,16 @@ namespace UnityEngine
             {
                 building = false;
             }
-            foreach (var b in behaviours.ToArray())
+            foreach (var b in behaviours.ToArray().OrderBy(WakeOrder))
             {
                 if (!b.awoken && !b.destroyed && b.gameObject.activeInHierarchy) Wake(b);
             }
+        }
+
+        static int WakeOrder(MonoBehaviour b)
+        {
+            int at = Array.IndexOf(ExecutionOrder, b.GetType());
+            return at < 0 ? ExecutionOrder.Length : at;
         }
 
         internal static void Register(GameObject g) => objects.Add(g);

@@ -25,7 +25,6 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public UnityEngine.Events.UnityEvent onClick { get; } = new UnityEngine.Events.UnityEvent();
     }
 
     public class Slider : Selectable
@@ -36,15 +35,8 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.Events
 {
+    // The game only names this namespace (ArenaSettingManager's using); nothing uses an event.
     public class UnityEvent
     {
-        readonly System.Collections.Generic.List<System.Action> listeners = new System.Collections.Generic.List<System.Action>();
-
-        public void AddListener(System.Action call) => listeners.Add(call);
-
-        public void Invoke()
-        {
-            foreach (var call in listeners.ToArray()) call();
-        }
     }
 }
