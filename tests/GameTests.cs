@@ -1,50 +1,12 @@
 using System;
 using System.Globalization;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 // The game as a player meets it: the host builds the real scenes and runs frames.
-public class GameTests : IDisposable
+public class GameTests : Play
 {
-    readonly CultureInfo culture = CultureInfo.CurrentUICulture;
-
-    public GameTests()
-    {
-        string data = Path.Combine(Path.GetTempPath(), "ninjas-game-" + Guid.NewGuid());
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data);
-        CultureInfo.CurrentUICulture = new CultureInfo("en-US");
-    }
-
-    public void Dispose() => CultureInfo.CurrentUICulture = culture;
-
-    static Game Start()
-    {
-        var game = new Game("gameStart");
-        game.Wait(3f);
-        return game;
-    }
-
-    static T One<T>() where T : Component => (T)Engine.ActiveComponents(typeof(T))[0];
-
-
-    static void StartRound(Game game)
-    {
-        game.Execute("call NinjasUI.fightButtonPressed");
-        game.Wait(0.5f);
-        game.Execute("call SelectedWordListButton.OnSelect");
-        Assert.Equal(GameLoop.eGameState.GameLoop, One<GameLoop>().getCurrGameState);
-    }
-
-    // The word of the ninja the player faces, or null while none is there.
-    static string OpponentWord()
-    {
-        var loop = One<GameLoop>();
-        int opponent = (int)SceneWiring.Get(loop, "currentOpponent");
-        return opponent < 0 ? null : ((Ninja[])SceneWiring.Get(loop, "ninjas"))[opponent].NinjaWord;
-    }
-
     [Fact]
     public void StartsInEnglishThenInTheLanguageChosenInThePanel()
     {

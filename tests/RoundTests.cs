@@ -6,9 +6,6 @@ using Xunit;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The stand-in engine is one static loop: tests that boot it must not run side by side.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 // A round as GameLoop runs it: GameLoop, the player, the two ninjas and the time-up panel live; every other
 // object they reach sits on an inactive object, wired as the scene would, so that only the round runs.
 public class RoundTests
