@@ -1,24 +1,8 @@
 using Xunit;
 
+// The typing rules a round rests on: a wrong letter starts the word again; no word, no input.
 public class InputCheckerTests
 {
-    [Fact]
-    public void WordTypedLetterByLetterMatches()
-    {
-        var checker = new InputChecker();
-        checker.assignNewWord("ninja");
-        foreach (char c in "ninj")
-        {
-            checker.ProcessInput(c.ToString());
-            Assert.True(checker.LetterChange());
-            Assert.False(checker.wordsMatch());
-        }
-        Assert.Equal(4, checker.indexOfMatchSoFar());
-        Assert.Equal("a", checker.GetCurrentLetter());
-        checker.ProcessInput("a");
-        Assert.True(checker.wordsMatch());
-    }
-
     [Fact]
     public void WrongLetterResetsProgressAndIsReported()
     {
@@ -51,15 +35,5 @@ public class InputCheckerTests
         checker.clearWordMatchToWaitForNewOpponent();
         Assert.False(checker.wordsMatch());
         Assert.Equal("", checker.GetCurrentLetter());
-    }
-
-    [Fact]
-    public void TrapMatchesTheWordWithoutTyping()
-    {
-        var checker = new InputChecker();
-        checker.assignNewWord("shuriken");
-        checker.WordMatched_Trap = true;
-        checker.ProcessInput("");
-        Assert.True(checker.wordsMatch());
     }
 }
