@@ -110,7 +110,21 @@ static class Scenes
         w.Under("NinjaStarManager.dojoGetStarsContent", panel("DojoGetNinjaStarsPanel"));
         w.Name("NinjasUI.DojoProfilePanel", c => Nest(profile, panel("DojoPanel")(c)));
         foreach (string tab in new[] { "Battle", "Dojo", "Other", "Comp" })
+        {
+            w.Under("NinjasUI.mission" + tab + "Content", panel("mission" + tab + "ScrollView"));
             w.Name("MissionsManager.item" + tab + "Holder", c => SceneWiring.Get(w.Get<NinjasUI>(), "mission" + tab + "Content"));
+        }
+        // The profile's tabs, each holding its own figures.
+        foreach (string tab in new[] { "LevelTab", "RankingTab", "BestsTab", "CurrencyTab", "WordsTab", "DojoTab" })
+            w.Under("NinjasUI." + tab, panel("DojoProfilePanel"));
+        foreach (var (tab, figures) in new[] {
+            ("LevelTab", "levelTitle currentXP xpNeeded missionsCompleted levelContainer"),
+            ("BestsTab", "totalNinjaAttacks totalNinjasDefeated roundStreak"),
+            ("CurrencyTab", "totalCoinsCollected coinsUsedinDojo"),
+            ("WordsTab", "mostUsedWordList wordListsOwnedText totalWordsTyped wordStreak"),
+            ("DojoTab", "upgradesPurchased ninjaStarsCollected accessoriesPurchased charactersPurchased arenasPurchased") })
+            foreach (string figure in figures.Split(' '))
+                w.Under("ProfileTabs." + figure, panel(tab));
         w.Name("NinjasUI.EndGamePanel", endGame);
         w.Name("NinjasUI.rewardsPanel", rewards);
         w.Name("GameLoop.theGUIWrangler", c => w.Add((GameObject)SceneWiring.Get(c, "GUIInGame"), typeof(GUIWrangler)).GetComponent<GUIWrangler>());

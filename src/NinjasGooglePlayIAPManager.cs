@@ -7,8 +7,8 @@ public class NinjasGooglePlayIAPManager : MonoBehaviour, IStoreListener
 {
     [SerializeField] PurchaseSelection purchaseSelection;
 
-    private static IStoreController storeController;
-    private static IExtensionProvider storeExtensionProvider;
+    private IStoreController storeController;
+    private IExtensionProvider storeExtensionProvider;
 
     private bool iapSuccess = false;
     public bool IapSuccess

@@ -70,7 +70,7 @@ public class ProfileTabs : MonoBehaviour
 
     public void UpdateBestsTab()
     {
-        if (missionsManager.AttacksSurvived.ToString() != totalNinjaAttacks.text) { totalNinjaAttacks.text = gameloop.NinjaAttacks.ToString(); } //attacks survived
+        if (missionsManager.AttacksSurvived.ToString() != totalNinjaAttacks.text) { totalNinjaAttacks.text = missionsManager.AttacksSurvived.ToString(); } //attacks survived
         if (missionsManager.DefeatedNinjas.ToString() != totalNinjasDefeated.text) { totalNinjasDefeated.text = missionsManager.DefeatedNinjas.ToString(); } //ninja defeats
         if (gameloop.RoundNumberStreak.ToString() != roundStreak.text) { roundStreak.text = gameloop.RoundNumberStreak.ToString(); } //round streak
     }

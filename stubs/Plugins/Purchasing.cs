@@ -1,6 +1,7 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing), a billing service that is not here: Initialize hands the
 // listener the products the builder added (available, no receipt); every purchase answers unpaid
-// (PaymentDeclined) and restoring finds nothing. Only a test's own call to PayForTest makes a purchase pay.
+// (PaymentDeclined) and restoring finds nothing. Only a test's own call to PayForTest makes the next purchase of a
+// product pay, which gives it its receipt.
 using System;
 using System.Collections.Generic;
 
@@ -73,7 +74,7 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition { get; }
         public ProductMetadata metadata { get; } = new ProductMetadata();
         public bool availableToPurchase => true;
-        public bool hasReceipt => false;
+        public bool hasReceipt { get; internal set; }
     }
 
     public class ProductCollection
@@ -138,6 +139,7 @@ namespace UnityEngine.Purchasing
     public static class UnityPurchasing
     {
         static Store store;
+        static string paying;
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
@@ -146,11 +148,8 @@ namespace UnityEngine.Purchasing
             listener.OnInitialized(store, store);
         }
 
-        // A test's own call: the store takes payment for the product and hands it to the game.
-        public static PurchaseProcessingResult PayForTest(string productId)
-        {
-            return store.listener.ProcessPurchase(new PurchaseEventArgs(store.products.WithID(productId)));
-        }
+        // A test's own call: the store takes payment for the next purchase of this product instead of declining it.
+        public static void PayForTest(string productId) => paying = productId;
 
         sealed class Store : IStoreController, IExtensionProvider, IAppleExtensions
         {
@@ -163,7 +162,17 @@ namespace UnityEngine.Purchasing
 
             public ProductCollection products { get; } = new ProductCollection();
 
-            public void InitiatePurchase(Product product) => listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+            public void InitiatePurchase(Product product)
+            {
+                if (product.definition.id != paying)
+                {
+                    listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+                    return;
+                }
+                paying = null;
+                product.hasReceipt = true;
+                listener.ProcessPurchase(new PurchaseEventArgs(product));
+            }
 
             public T GetExtension<T>() => this is T extension ? extension : default(T);
 
