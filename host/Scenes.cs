@@ -226,7 +226,10 @@ static class Scenes
             w.Name(mode + ".emptyHearts", c => Enumerable.Range(0, 3).Select(i => Child(c.transform, "emptyHeart").AddComponent<Image>()).ToArray());
         }
         foreach (string end in new[] { "winGroup", "loseGroup", "bestStreakLabel", "coinsEarnedLabel", "ninjasDefeatedLabel", "accuracyLabel", "leaveButton" })
+        {
             w.Under("FightGameMode." + end, c => ((FightGameMode)c).endGameGui.transform);
+            w.Under("NinjasScriptDEPRECATED." + end, c => ((NinjasScriptDEPRECATED)c).endGameGui.transform);
+        }
         w.Name("DojoGameMode.screens", c => Enum.GetNames(typeof(DojoGameMode.Screens)).Select(screen => Shown(Child(c.transform, screen), screen == "MainMenu")).ToArray());
         w.Wire();
     }

@@ -1204,7 +1204,7 @@ public class CharacterScript : MonoBehaviour
 
             if(isMoving)
             {
-                if ((destPos - transform.localPosition).sqrMagnitude < (moveSpeed.sqrMagnitude))
+                if ((destPos - transform.localPosition).sqrMagnitude <= (moveSpeed.sqrMagnitude))
                 {
                     transform.localPosition = destPos;
                     isMoving = false;

@@ -89,8 +89,7 @@ public class GameTests : Play
 
         StartRound(game);
         Assert.Equal(0, One<GameLoop>().NinjaAttacks);
-        game.Execute("call NinjasUI.giveUpButtonPressed");
-        game.Execute("call NinjasUI.confirmGiveUpButtonPressed");
+        GiveUp(game);
         game.Execute("call NinjasUI.MainMenuButtonPressed");
         Assert.Equal(GameLoop.eGameState.MainMenu, One<GameLoop>().getCurrGameState);
         Assert.Empty(Engine.Errors);
@@ -113,8 +112,7 @@ public class GameTests : Play
         game.Execute("call NinjasUI.refuteGiveUpButtonPressed");
         game.Wait(1f);
         Assert.NotEqual(timer, game.Screen());
-        game.Execute("call NinjasUI.giveUpButtonPressed");
-        game.Execute("call NinjasUI.confirmGiveUpButtonPressed");
+        GiveUp(game);
         game.Wait(30f);
 
         Assert.Equal(GameLoop.eGameState.GameOverLose, One<GameLoop>().getCurrGameState);

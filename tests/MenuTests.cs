@@ -79,9 +79,7 @@ public class MenuTests : Play
         game.Wait(1f);
         game.Type(OpponentWord());
         game.Wait(1f);
-        game.Execute("call NinjasUI.giveUpButtonPressed");
-        game.Execute("call NinjasUI.confirmGiveUpButtonPressed");
-        game.Wait(1f);
+        GiveUp(game);
         Assert.Contains("not showing achievement screen / Login failed, score not reported |", game.Screen());
         Assert.Equal(1, One<MissionsManager>().DefeatedNinjas);
         Assert.Empty(Engine.Errors);
@@ -103,9 +101,7 @@ public class MenuTests : Play
             game.Execute("call NinjasUI.MainMenuButtonPressed");
             game.Execute("call GameLoop.OnRoundEnd");
             StartRound(game);
-            game.Execute("call NinjasUI.giveUpButtonPressed");
-            game.Execute("call NinjasUI.confirmGiveUpButtonPressed");
-            game.Wait(1f);
+            GiveUp(game);
             game.Execute("call GameLoop.OnRoundEnd");
         });
         Assert.Contains("Analytics.CustomEvent: LevelCompleted {level=1, ninjasDefeated=0, roundsWon=0, roundsLost=0, coinsCount=2000, earnedCoins=2000, completedMissions=0}", printed);

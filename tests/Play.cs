@@ -41,6 +41,14 @@ public class Play : IDisposable
         Assert.Equal(GameLoop.eGameState.GameLoop, One<GameLoop>().getCurrGameState);
     }
 
+    // Give up, and confirm: the round is lost.
+    public static void GiveUp(Game game)
+    {
+        game.Execute("call NinjasUI.giveUpButtonPressed");
+        game.Execute("call NinjasUI.confirmGiveUpButtonPressed");
+        game.Wait(1f);
+    }
+
     // The word of the ninja the player faces, or null while none is there.
     public static string OpponentWord()
     {

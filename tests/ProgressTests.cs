@@ -44,9 +44,7 @@ public class ProgressTests : Play
             game.Frame();
         }
         Assert.True(WaitFor(game, () => One<GameLoop>().NinjaAttacks == 1, 20f));
-        game.Execute("call NinjasUI.giveUpButtonPressed");
-        game.Execute("call NinjasUI.confirmGiveUpButtonPressed");
-        game.Wait(1f);
+        GiveUp(game);
         game.Execute("call NinjasUI.MainMenuButtonPressed");
         game.Execute("call NinjasUI.dojoButtonPressed");
         game.Execute("call NinjasUI.GetNinjaStarsButtonPressed");
@@ -137,9 +135,7 @@ public class ProgressTests : Play
         game.Wait(1f);
         Assert.NotEqual(paused, Timer());
 
-        game.Execute("call NinjasUI.giveUpButtonPressed");
-        game.Execute("call NinjasUI.confirmGiveUpButtonPressed");
-        game.Wait(1f);
+        GiveUp(game);
         game.Execute("call NinjasUI.MainMenuButtonPressed");
         game.Execute("call NinjasUI.dojoButtonPressed");
         game.Execute("call NinjasUI.CharacterSelectionButtonPressed");

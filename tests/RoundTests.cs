@@ -11,13 +11,6 @@ public class RoundTests : Play
 
     static Ninja[] Ninjas => (Ninja[])SceneWiring.Get(One<GameLoop>(), "ninjas");
 
-    static void GiveUp(Game game)
-    {
-        game.Execute("call NinjasUI.giveUpButtonPressed");
-        game.Execute("call NinjasUI.confirmGiveUpButtonPressed");
-        game.Wait(1f);
-    }
-
     // Preferred, the keyboard shows in a round and its keys type; switched off, typing is key presses.
     [Fact]
     public void OnScreenKeyboardTypesWhenPreferredElseKeyPressesDo()
