@@ -10,14 +10,13 @@ using Xunit;
 public class DojoTests : Play
 {
     // The save as the game wrote it.
-    static SaveStateData Saved() => JsonUtility.FromJson<SaveStateData>(
-        File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH"), "ninjaSaveGameFile.dat")));
+    static SaveStateData Saved() => JsonUtility.FromJson<SaveStateData>(File.ReadAllText(SaveFile));
 
     // That line on the screen.
     static void Shows(Game game, string line) => Assert.Contains(line + Environment.NewLine, game.Screen());
 
     // Whether the purchase panel is open.
-    static bool PurchaseOpen() => ((GameObject)SceneWiring.Get(One<NinjasUI>(), "PurchasePanel")).activeSelf;
+    static bool PurchaseOpen() => Shown(One<NinjasUI>(), "PurchasePanel");
 
     [Fact]
     public void WordListBoughtWithCoinsIsOfferedInTheRound()

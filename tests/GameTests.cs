@@ -56,7 +56,7 @@ public class GameTests : Play
             string word = OpponentWord();
             if (word != null) game.Type(word);
             game.Frame();
-            timeUpShown |= ((GameObject)SceneWiring.Get(One<TimeUpPanel>(), "panel")).activeSelf;
+            timeUpShown |= Shown(One<TimeUpPanel>(), "panel");
         }
         game.Wait(1f);
 

@@ -7,8 +7,6 @@ using Xunit;
 // events, the rate-us panel and the debug buttons.
 public class MenuTests : Play
 {
-    static bool Shown(Component owner, string field) => ((GameObject)SceneWiring.Get(owner, field)).activeSelf;
-
     // Next steps through the main menu's tips and wraps; close starts them over; other screens pick their own.
     [Fact]
     public void HelpPanelWalksTheMenuTipsAndEachScreenShowsItsOwn()

@@ -29,6 +29,12 @@ public class Play : IDisposable
         return game;
     }
 
+    // This player's save file.
+    public static string SaveFile => Path.Combine(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH"), "ninjaSaveGameFile.dat");
+
+    // Whether the object in that field of the component shows.
+    public static bool Shown(Component owner, string field) => ((GameObject)SceneWiring.Get(owner, field)).activeSelf;
+
     // The active component of that type (the n-th one, as `call Type#n` counts).
     public static T One<T>(int n = 0) where T : Component => (T)Engine.ActiveComponents(typeof(T))[n];
 

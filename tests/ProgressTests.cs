@@ -198,7 +198,7 @@ public class ProgressTests : Play
     {
         Game game = Start();
         game.Execute("call XpManager.DebugAddXp 60");
-        File.WriteAllText(Path.Combine(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH"), "ninjaSaveGameFile.dat"), "{ not a save");
+        File.WriteAllText(SaveFile, "{ not a save");
 
         game = Start();
         Assert.Contains("LevelTab/levelTitle: Level 0" + Environment.NewLine + "LevelTab/currentXP: 0" + Environment.NewLine, Profile(game));
