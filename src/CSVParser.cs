@@ -16,7 +16,7 @@ public static class CSVParser
             return rows;
         }
 
-        string[] lines = textAsset.text.Split('\n');
+        string[] lines = textAsset.text.Replace("\r\n", "\n").Split('\n');
         for (int i = 0; i < lines.Length; i++)
         {
             if (lines[i].Length == 0)

@@ -193,6 +193,8 @@ public class FightData
 
         if (m_Word.FindFullWord(trapWord, ref o_sFormattedString, wordColor))
         {
+          results |= (int)CheckResults.CR_TrapWord;
+          o_lCaughtTraps.Add(trapWord);
           ++Stats.TrapWordsUsedByOpponent;
         }
       }
@@ -223,9 +225,9 @@ public class FightData
     {
       if (m_aTrapStatus[iTrap] >= 0)
       {
-        sTrapWords += m_Word.m_sTrapWords[iTrap];
-        if (iTrap < m_Word.m_sTrapWords.Count - 1)
+        if (sTrapWords.Length > 0)
           sTrapWords += " / ";
+        sTrapWords += m_Word.m_sTrapWords[iTrap];
       }
     }
 
@@ -248,7 +250,7 @@ public class FightData
         m_bUsingNumbers = true;
       }
 
-      if (!m_bUsingPunctuation && Regex.IsMatch(p_sMessage, "[!-~]"))
+      if (!m_bUsingPunctuation && Regex.IsMatch(p_sMessage, "[!-/:-@\\[-`{-~]"))
       {
         m_bUsingPunctuation = true;
       }

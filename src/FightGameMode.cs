@@ -629,7 +629,7 @@ public class FightGameMode : MonoBehaviour
         for (int i = 0; i < inputString.Length; i++)
         {
             char typedCharacter = inputString[i];
-            if (typedCharacter != ' ' || typedCharacter != '\n')
+            if (typedCharacter != ' ' && typedCharacter != '\n')
             {
                 lettersTyped++;
                 lettersCorrect++;

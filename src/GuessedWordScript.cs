@@ -48,7 +48,7 @@ public class GuessedWordScript : MonoBehaviour
     public bool IsPlaying()
     {        
         return label.GetComponent<Animation>().isPlaying || 
-            ko.GetComponent<Animation>().isPlaying ||
+            starburst.GetComponent<Animation>().isPlaying ||
             ko.GetComponent<Animation>().isPlaying;
     }
 

@@ -96,6 +96,7 @@ public class InputChecker
 	{
 		currentWordToMatch = word;
 		currentLetterIndexInWordToMatch = 0;
+		prevIndex = 0;
 		wordMatched = false; // no point in checking until this variable is changed to true.
 		lastInputString = "";
 	}

@@ -50,6 +50,7 @@ public class MainGameScreen : GenericGuiScreen
                 currentGameModeObject.ExitMode();
 
                 currentGameModeObject.gameObject.SetActive(false);
+                currentGameModeObject = null;
             }
             
             switch (nextMode)
@@ -84,8 +85,11 @@ public class MainGameScreen : GenericGuiScreen
                     break;
             }
             currentMode = nextMode;
-            currentGameModeObject.gameObject.SetActive(true);
-            currentGameModeObject.InitMode();
+            if (currentGameModeObject != null)
+            {
+                currentGameModeObject.gameObject.SetActive(true);
+                currentGameModeObject.InitMode();
+            }
           
             updateMode = false;
         }

@@ -805,7 +805,7 @@ public class NinjasScriptDEPRECATED : GenericGameMode {
 		for (int i=0; i<inputText.Length; ++i)
 		{
 			char x = inputText[i];
-			if (x != ' ' || x != '\n')
+			if (x != ' ' && x != '\n')
 			{
 				++lettersTyped;
 				++lettersCorrect;

@@ -37,7 +37,7 @@ public class Word
 
   public bool FindFullWord(string p_sWord, ref string p_sMessage, string p_sColor)
   {
-    string pattern = @"\b" + p_sWord + @"\b";
+    string pattern = @"\b" + Regex.Escape(p_sWord) + @"\b";
     if (Regex.IsMatch(p_sMessage, pattern, RegexOptions.IgnoreCase))
     {
       string replacement = "[" + p_sColor + "]" + "$&" + "[-]";
@@ -51,7 +51,7 @@ public class Word
 
   public bool FindPartialWord(string p_sWord, ref string p_sMessage, string p_sColor)
   {
-    string pattern = p_sWord;
+    string pattern = Regex.Escape(p_sWord);
     if (Regex.IsMatch(p_sMessage, pattern, RegexOptions.IgnoreCase))
     {
       string replacement = "[" + p_sColor + "]" + "$&" + "[-]";

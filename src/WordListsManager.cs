@@ -537,7 +537,7 @@ public class WordListsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Convert the first character of the string input value to an integer.
+    /// Convert the number before the first underscore of the string input value to an integer.
     /// This helps later when we need to order the Selectable Word Lists Scroll View from 0_ to n_,
     /// sorting by index.
     /// </summary>
@@ -547,7 +547,7 @@ public class WordListsManager : MonoBehaviour
     {
         int integerToReturn = 0;
 
-        if (int.TryParse(keyword.Substring(0, 1), out integerToReturn)) {
+        if (int.TryParse(keyword.Split('_')[0], out integerToReturn)) {
             return integerToReturn;
         }
         else

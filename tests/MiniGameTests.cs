@@ -39,7 +39,7 @@ public class MiniGameTests : Play
     static string Accuracy(int typed) => ((float)(typed - 1) / typed * 100).ToString("n1") + "%";
 
     // Job 17: the switch to the Dojo mode (the player walks there); its screens; the back button goes from a
-    // screen to the Dojo's menu.
+    // screen to the Dojo's menu; a switch to a mode with no mode object leaves the Dojo.
     [Fact]
     public void DojoModeShowsItsScreensAndGoesBack()
     {
@@ -60,6 +60,12 @@ public class MiniGameTests : Play
 
         game.Execute("call DojoGameMode.BackButtonPressed");
         Assert.Equal("MainMenu", shown());
+
+        // The trivia mode has no mode object: the Dojo is left, and not started again
+        game.Execute("call MainGameScreen.ChangeGameMode GM_Trivia");
+        game.Frame();
+        Assert.Equal(MainGameScreen.GameMode.GM_Trivia, One<MainGameScreen>().GetGameMode());
+        Assert.False(dojo.gameObject.activeSelf);
         Assert.Empty(Engine.Errors);
     }
 

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -24,5 +26,22 @@ public class WordListsTests
 
         words.InitializeWordLists(WordList, SelectedLanguage.Language.French);
         Assert.Equal(CSVParser.parseCSV("WordLists/" + WordList + "_FR", ';').Select(row => row[0]), words.selectedWordList);
+    }
+
+    // A list saved with Windows line endings reads as the same rows, with no blank ones.
+    [Fact]
+    public void WindowsLineEndingsReadAsTheSameRows()
+    {
+        string folder = Path.Combine(AppContext.BaseDirectory, "Resources", "WordLists");
+        string copy = Path.Combine(folder, "crlf_" + WordList + ".txt");
+        File.WriteAllText(copy, File.ReadAllText(Path.Combine(folder, WordList + ".txt")).Replace("\n", "\r\n") + "\r\n");
+        try
+        {
+            Assert.Equal(CSVParser.parseCSV("WordLists/" + WordList, ';'), CSVParser.parseCSV("WordLists/crlf_" + WordList, ';'));
+        }
+        finally
+        {
+            File.Delete(copy);
+        }
     }
 }
