@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 // for each character, select what attachment points can have what accessories and where
@@ -75,6 +76,7 @@ public class AccessoryPlacement : MonoBehaviour
             if (currentStringList.Count - 1 != 4)
             {
                 Debug.Log("AccessoryPlacement :: AccessoryData list for character " + currentStringList[0] + " is too long or too short");
+                continue;
             }
 
             // get character type from name with a string to enum conversion
@@ -85,7 +87,7 @@ public class AccessoryPlacement : MonoBehaviour
 
             Vector3 parsedPositionVec = Vector3FromString(currentStringList[2], Vector3.zero);
             Vector3 parsedRotationVec = Vector3FromString(currentStringList[3], Vector3.zero);
-            Vector3 parsedScaleVec = Vector3FromString(currentStringList[4], Vector3.zero);
+            Vector3 parsedScaleVec = Vector3FromString(currentStringList[4], Vector3.one);
 
             string parentPath = "";
             if (parsedAccType == CharacterManager.AcccessoryType.MonitorHead)
@@ -190,7 +192,7 @@ public class AccessoryPlacement : MonoBehaviour
         }
 
         float x, y, z;
-        if (segments.Length >= 3 && float.TryParse(segments[0], out x) && float.TryParse(segments[1], out y) && float.TryParse(segments[2], out z))
+        if (segments.Length >= 3 && float.TryParse(segments[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(segments[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y) && float.TryParse(segments[2], NumberStyles.Float, CultureInfo.InvariantCulture, out z))
         {
             return new Vector3(x, y, z);
         }

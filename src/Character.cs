@@ -325,6 +325,7 @@ public class Character : MonoBehaviour
 				}
 			}// End Both
 		}
+		UpdateGender();
 		SaveCharacterData();
 	}
 
@@ -617,6 +618,8 @@ public class Character : MonoBehaviour
 			}
 		}
 
+		UpdateGender();
+
 		// After this no longer starting game
 		if (startGame)
 		{
@@ -632,12 +635,13 @@ public class Character : MonoBehaviour
 			if (mouthTransform)
 			{
 				MouthSelect(charMouth);
+				CharacterManager.MouthType lastMouth = currMouth;
 
 				for (int i = 0; i < mouthRenderer.materials.Length; i++)
 				{
 					if (_bigSmile)
 					{
-						if (currMouth != CharacterManager.MouthType.BigSmile)
+						if (lastMouth != CharacterManager.MouthType.BigSmile)
 						{
 							mouthRenderer.materials[i].mainTextureOffset = new Vector2(bigSmileOffsetX, 0f);
 							currMouth = CharacterManager.MouthType.BigSmile;
@@ -645,7 +649,7 @@ public class Character : MonoBehaviour
 					}
 					else if (_frownFront)
 					{
-						if (currMouth != CharacterManager.MouthType.FrownFront)
+						if (lastMouth != CharacterManager.MouthType.FrownFront)
 						{
 							mouthRenderer.materials[i].mainTextureOffset = new Vector2(frownFrontOffsetX, 0f);
 							currMouth = CharacterManager.MouthType.FrownFront;
@@ -653,7 +657,7 @@ public class Character : MonoBehaviour
 					}
 					else if (_frownSide)
 					{
-						if (currMouth != CharacterManager.MouthType.FrownSide)
+						if (lastMouth != CharacterManager.MouthType.FrownSide)
 						{
 							mouthRenderer.materials[i].mainTextureOffset = new Vector2(frownSideOffsetX, 0f);
 							currMouth = CharacterManager.MouthType.FrownSide;
@@ -661,7 +665,7 @@ public class Character : MonoBehaviour
 					}
 					else if (_open)
 					{
-						if (currMouth != CharacterManager.MouthType.Open)
+						if (lastMouth != CharacterManager.MouthType.Open)
 						{
 							mouthRenderer.materials[i].mainTextureOffset = new Vector2(openOffsetX, 0f);
 							currMouth = CharacterManager.MouthType.Open;
@@ -669,7 +673,7 @@ public class Character : MonoBehaviour
 					}
 					else if (_smileFront)
 					{
-						if (currMouth != CharacterManager.MouthType.SmileFront)
+						if (lastMouth != CharacterManager.MouthType.SmileFront)
 						{
 							mouthRenderer.materials[i].mainTextureOffset = new Vector2(smileFrontOffsetX, 0f);
 							currMouth = CharacterManager.MouthType.SmileFront;
@@ -677,7 +681,7 @@ public class Character : MonoBehaviour
 					}
 					else if (_smileSide)
 					{
-						if (currMouth != CharacterManager.MouthType.SmileSide)
+						if (lastMouth != CharacterManager.MouthType.SmileSide)
 						{
 							mouthRenderer.materials[i].mainTextureOffset = new Vector2(smileSideOffsetX, 0f);
 							currMouth = CharacterManager.MouthType.SmileSide;

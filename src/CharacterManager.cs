@@ -216,7 +216,7 @@ public class CharacterManager : MonoBehaviour
 			if (int.TryParse (temp [0], out intIndex)) {
 				tempCharButton.Index = intIndex;
 			} else {
-				Debug.Log ("CharacterManager :: Index for " + tempCharButton.Name + " in CharactersList is not an integer");
+				Debug.Log ("CharacterManager :: Index for " + temp [1] + " in CharactersList is not an integer");
 			}
 
 			//Attach the ninjasUI to the button for accessing the UI

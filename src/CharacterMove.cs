@@ -8,12 +8,12 @@ public class CharacterMove : MonoBehaviour
 
 	public void UpdatePositionDojo ()
 	{
-		this.transform.eulerAngles = dojoPlayerEulerAngles;
+		this.transform.eulerAngles = playerEulerAngles = dojoPlayerEulerAngles;
 	}
 
 	public void UpdatePositionOriginal ()
 	{
-		this.transform.eulerAngles = originalPlayerEulerAngles;
+		this.transform.eulerAngles = playerEulerAngles = originalPlayerEulerAngles;
 	}
 
 	public void UpdatePositionLeft ()

@@ -292,6 +292,14 @@ public class CharacterScript : MonoBehaviour
 
             }
 
+            //The head and weapons too, so they are not destroyed with the old body
+            if (head)
+                head.transform.parent = transform;
+            if (weapon)
+                weapon.transform.parent = transform;
+            if (weaponOther)
+                weaponOther.transform.parent = transform;
+
             //Delete existing body if exists
             if (body)
             {
@@ -316,6 +324,8 @@ public class CharacterScript : MonoBehaviour
             modelAnimator.SetBool("Flipped", _flipped);
 
             AttachHeadToBody();
+            AttachWeaponToBody();
+            AttachAccessoryToBody();
         }
     }
     public void LoadHead(AvatarTypes p_eAvatar)
@@ -1169,7 +1179,7 @@ public class CharacterScript : MonoBehaviour
                 }
             }
 
-            for (int i = 0; i < headAnimationNames.Length; i++)
+            for (int i = 0; headAnimator && i < headAnimationNames.Length; i++)
             {
                 if (headAnimator.GetCurrentAnimatorStateInfo(0).IsName("Base." + "Head" + headAnimationNames[i]))
                 {
@@ -1204,14 +1214,14 @@ public class CharacterScript : MonoBehaviour
 
             if(isMoving)
             {
-                if ((destPos - transform.localPosition).sqrMagnitude <= (moveSpeed.sqrMagnitude))
+                if ((destPos - transform.localPosition).sqrMagnitude <= (moveSpeed * Time.deltaTime).sqrMagnitude)
                 {
                     transform.localPosition = destPos;
                     isMoving = false;
                 }
                 else
                 {
-                    transform.localPosition += moveSpeed;
+                    transform.localPosition += moveSpeed * Time.deltaTime;
                 }
             }
             else if (isFalling)
@@ -1272,7 +1282,7 @@ public class CharacterScript : MonoBehaviour
     public static AvatarTypes NextAvatar(AvatarTypes p_eType)
     {
         AvatarTypes temp = p_eType + 1;
-        if (temp == AvatarTypes.AT_None)
+        if (temp > AvatarTypes.AT_NinjaGame2)
             temp = AvatarTypes.AT_None;
         return temp;
     }
@@ -1281,7 +1291,7 @@ public class CharacterScript : MonoBehaviour
     {
         AvatarTypes temp;
         if (p_eType == AvatarTypes.AT_None)
-            temp = (AvatarTypes)(-1);
+            temp = AvatarTypes.AT_NinjaGame2;
         else
             temp = p_eType - 1;
         return temp;
@@ -1312,14 +1322,14 @@ public class CharacterScript : MonoBehaviour
     {
         float height = 0f;
 
-        if (bodyType != AvatarTypes.AT_None)
+        if (bodyType != AvatarTypes.AT_None && head)
         {
             height = head.transform.localPosition.y;
         }
 
         float headHeight = 0f;
 
-        if(headType != AvatarTypes.AT_None)
+        if(headType != AvatarTypes.AT_None && (int)headType < headHeights.Length)
         {
             headHeight = headHeights[(int)headType];
         }

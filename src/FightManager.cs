@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -118,7 +119,7 @@ public class FightManager : ManagerBase< FightManager >
 
         float x, y, z;
 
-        if (list.Length >= 3 && float.TryParse(list[0], out x) && float.TryParse(list[1], out y) && float.TryParse(list[2], out z))
+        if (list.Length >= 3 && float.TryParse(list[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(list[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y) && float.TryParse(list[2], NumberStyles.Float, CultureInfo.InvariantCulture, out z))
         {
             return new Vector3(x, y, z);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -135,6 +136,34 @@ public class DojoTests : Play
         game.Execute("call NinjasUI.AccessoryResetButton");
         Assert.Equal(CharacterManager.AcccessoryType.None, character.CharHeadAccType);
         Assert.Equal(CharacterManager.AcccessoryType.None, Saved().CharacterData.AccessoryHead);
+        Assert.Empty(Engine.Errors);
+    }
+
+    // The accessories' placements are read on a system that writes decimals with a comma, and past a short row;
+    // the Dojo's character turns from where it stands.
+    [Fact]
+    public void AccessoryPlacementsAreReadAndTheCharacterTurns()
+    {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        string data = Path.Combine(AppContext.BaseDirectory, "Resources", "AccessoryData.txt");
+        string rows = File.ReadAllText(data);
+        File.WriteAllText(data, "KFuMale01;TopHat\n" + rows);
+        Game game;
+        try
+        {
+            game = Start();
+        }
+        finally
+        {
+            File.WriteAllText(data, rows);
+        }
+        AccessoryDataInfo aviators = One<AccessoryPlacement>().GetAccessoryInfo(CharacterManager.CharacterType.KFuMale01, CharacterManager.AcccessoryType.Aviators);
+        Assert.Equal(new Vector3(0f, 0f, 0.05f), aviators.Position);
+
+        game.Execute("call NinjasUI.dojoButtonPressed");
+        game.Execute("call NinjasUI.CharacterSelectionButtonPressed");
+        game.Execute("call NinjasUI.LeftRotation");
+        Assert.Equal(Quaternion.Euler(new Vector3(0f, 130f, 0f)), One<CharacterMove>().transform.rotation);
         Assert.Empty(Engine.Errors);
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -38,16 +39,18 @@ public class MiniGameTests : Play
     // The end panel's accuracy after one wrong letter among those typed.
     static string Accuracy(int typed) => ((float)(typed - 1) / typed * 100).ToString("n1") + "%";
 
-    // Job 17: the switch to the Dojo mode (the player walks there); its screens; the back button goes from a
+    // Job 17: the switch to the Dojo mode (the player walks there, in a quarter of a second); its screens; the back button goes from a
     // screen to the Dojo's menu; a switch to a mode with no mode object leaves the Dojo.
     [Fact]
     public void DojoModeShowsItsScreensAndGoesBack()
     {
         Game game = StartMiniGame();
-        game.Execute("call MainGameScreen.ChangeGameMode GM_Dojo");
-        game.Wait(0.5f);
-        var dojo = One<DojoGameMode>();
         Transform player = One<FightManager>().player.transform;
+        game.Execute("call MainGameScreen.ChangeGameMode GM_Dojo");
+        game.Wait(0.1f);
+        Assert.NotEqual(new Vector3(1.7f, 0f, 1f), player.localPosition);
+        game.Wait(0.4f);
+        var dojo = One<DojoGameMode>();
         Assert.Equal(MainGameScreen.GameMode.GM_Dojo, One<MainGameScreen>().GetGameMode());
         Assert.Equal(new Vector3(1.7f, 0f, 1f), player.localPosition);
         Func<string> shown = () => string.Join(",", dojo.screens.Where(s => s.activeSelf).Select(s => s.name));
@@ -221,11 +224,13 @@ public class MiniGameTests : Play
     }
 
     // Job 19: the player's character (kung fu body and head) with its accessory, the wizard hat, placed as
-    // characterData says for that body; the round's two ninjas; the player moved into the round, on a restart
-    // too; one-time particles, removed once played, and the level-up particles.
+    // characterData says for that body, on a system that writes decimals with a comma too; the round's two
+    // ninjas; the player moved into the round, on a restart too; one-time particles, removed once played, and
+    // the level-up particles.
     [Fact]
     public void FightManagerMakesThePlayerAndTheNinjasAndPlaysParticles()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Game game = StartMiniGame();
         var fight = One<FightManager>();
         CharacterScript player = fight.player;
@@ -265,6 +270,15 @@ public class MiniGameTests : Play
         game.Frame();
         Assert.Empty(fight.oneTimeParticles);
         Assert.All(particles, p => Assert.True(p == null));
+
+        // A character with a body and no head yet lives on; the skeleton's head, with no height of its own, and
+        // the last avatar, which wraps to none
+        var character = UnityEngine.Object.Instantiate((GameObject)SceneWiring.Get(fight, "CharacterPrefab")).GetComponent<CharacterScript>();
+        character.LoadBody(Avatar.AT_WrestlerMale);
+        game.Frame();
+        character.LoadHead(Avatar.AT_Skeleton);
+        Assert.Equal(0f, character.GetHeight());
+        Assert.Equal(Avatar.AT_None, CharacterScript.NextAvatar(Avatar.AT_NinjaGame2));
         Assert.Empty(Engine.Errors);
     }
 }

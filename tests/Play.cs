@@ -11,7 +11,7 @@ using Xunit;
 // game as the README starts it, through the scenes that host/ builds.
 public class Play : IDisposable
 {
-    readonly CultureInfo culture = CultureInfo.CurrentUICulture;
+    readonly CultureInfo culture = CultureInfo.CurrentUICulture, format = CultureInfo.CurrentCulture;
 
     public Play()
     {
@@ -19,7 +19,11 @@ public class Play : IDisposable
         CultureInfo.CurrentUICulture = new CultureInfo("en-US");
     }
 
-    public void Dispose() => CultureInfo.CurrentUICulture = culture;
+    public void Dispose()
+    {
+        CultureInfo.CurrentUICulture = culture;
+        CultureInfo.CurrentCulture = format;
+    }
 
     // The game from gameStart to the fight scene's main menu, as `dotnet run --project host` starts it.
     public static Game Start()
