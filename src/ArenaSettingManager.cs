@@ -175,7 +175,7 @@ public class ArenaSettingManager : MonoBehaviour
             time += step * Time.deltaTime;
             directionalLight.intensity = Mathf.Lerp(intensityStart, intensityEnd, time);
             directionalLight.color = Color.Lerp(colorStar, colorEnd, time);
-            yield return new WaitForSeconds(step * Time.deltaTime);
+            yield return null;
         }
         directionalLight.intensity = intensityEnd;
     }

@@ -403,7 +403,7 @@ public class GameLoop : MonoBehaviour
 
 	public float GetPlayerOverallAccuracy(float prevAccuracy, float newAccuracy)
 	{
-		return (prevAccuracy + newAccuracy) / 2;
+		return prevAccuracy == 0 ? newAccuracy : (prevAccuracy + newAccuracy) / 2;
 	}
 
 	private float GetRoundAccuracy(int errors, float time, int wordsTyped)

@@ -107,6 +107,7 @@ public class LevelManager : MonoBehaviour
         if (ninjasDefeated != 0)
         {
             int ninjaStarsReward = Mathf.RoundToInt(ninjasDefeated / 5);
+            rewardPerDefeated = ninjaStarsReward;
         }
 
         // if doubler is on

@@ -106,7 +106,7 @@ public class LevelPanel : MonoBehaviour
             //Accessory UNLOCKS
             UnlockAccessoryText.text = "";
 
-            if ((UnlockAcc1 == "" && UnlockAcc2 == "") || (UnlockAcc1 == "None" && UnlockAcc2 == "None") || (UnlockAcc1 == "Pas d'Accessoire" && UnlockAcc2 == "Pas d'Accessoire") || (UnlockAcc1 == "Aucun Déverrouillé" && UnlockAcc2 == "Aucun Déverrouillé"))
+            if ((UnlockAcc1 == "" && UnlockAcc2 == "") || (UnlockAcc1 == "None" && UnlockAcc2 == "None") || (UnlockAcc1 == "No Accessory" && UnlockAcc2 == "No Accessory") || (UnlockAcc1 == "Pas d'Accessoire" && UnlockAcc2 == "Pas d'Accessoire") || (UnlockAcc1 == "Aucun Déverrouillé" && UnlockAcc2 == "Aucun Déverrouillé"))
             {
                 UnlockAccessoryText.text = dialogueUI.GetNoneUnlockedText();
             }

@@ -295,8 +295,11 @@ public class MissionsManager : MonoBehaviour
         for (int j = 0; j < missionSetDefault.Count; j++) {
             List<string> missionListDefault = missionSetDefault[j];
 
-            if (missionListDefault.Count > 9 || missionListDefault.Count < 7)
+            if (missionListDefault.Count != 9)
+            {
                 Debug.Log("MissionsManager :: Item list for " + missionListDefault[0] + " is too long or too short");
+                continue;
+            }
 
             title = missionListDefault[6];
             description = missionListDefault[7];
@@ -973,6 +976,7 @@ public class MissionsManager : MonoBehaviour
 
             Destroy(achievementList[indexOfAchievement], time);
         }
+        achievementList.Clear();
     }
 
     MissionsManager.CheckType ReturnCheckType(MissionType _type)

@@ -97,7 +97,7 @@ public class MusicManager : MonoBehaviour
     {
         if (MFXEnabled == true)
         {
-            CheckCoroutinesRunning();
+            if (coQuiet != null) StopCoroutine(coQuiet);
             coQuiet = StartCoroutine(QuietAudio(lengthClip));
         }
     }
@@ -158,7 +158,7 @@ public class MusicManager : MonoBehaviour
         {
             i += step * Time.deltaTime;
             audioSource.volume = end;
-            yield return new WaitForSeconds(step * Time.deltaTime);
+            yield return null;
         }
         audioSource.volume = maxVol;
         fade = false;
@@ -175,7 +175,7 @@ public class MusicManager : MonoBehaviour
         {
             i += step * Time.deltaTime;
             audioSource.volume = Mathf.Lerp(start, end, i);
-            yield return new WaitForSeconds(step * Time.deltaTime);
+            yield return null;
         }
         audioSource.Stop();
 
@@ -206,7 +206,7 @@ public class MusicManager : MonoBehaviour
         {
             i += step * Time.deltaTime;
             audioSource.volume = Mathf.Lerp(start, end, i);
-            yield return new WaitForSeconds(step * Time.deltaTime);
+            yield return null;
         }
         fadingNew = false;
     }
@@ -223,7 +223,7 @@ public class MusicManager : MonoBehaviour
         {
             i += step * Time.deltaTime;
             audioSource.volume = Mathf.Lerp(start, end, i);
-            yield return new WaitForSeconds(step * Time.deltaTime);
+            yield return null;
         }
         audioFadeIn = false;
     }
@@ -239,7 +239,7 @@ public class MusicManager : MonoBehaviour
         {
             i += step * Time.deltaTime;
             audioSource.volume = Mathf.Lerp(start, end, i);
-            yield return new WaitForSeconds(step * Time.deltaTime);
+            yield return null;
         }
         audioSource.Stop();
         audioFadeOut = true;

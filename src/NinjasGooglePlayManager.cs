@@ -49,7 +49,6 @@ public class NinjasGooglePlayManager : MonoBehaviour
 
     void Awake()
     {
-        Login();
         statusText.text = "";
         dprint("Starting...");
 
@@ -58,6 +57,7 @@ public class NinjasGooglePlayManager : MonoBehaviour
         PlayGamesPlatform.DebugLogEnabled = true;
         PlayGamesPlatform.InitializeInstance(config);
         PlayGamesPlatform.Activate();
+        Login();
     }
 
     private bool loggedIn = false;
@@ -240,11 +240,13 @@ public class NinjasGooglePlayManager : MonoBehaviour
                     Debug.Log(data.Valid);
                     Debug.Log(data.Id);
                     Debug.Log(data.PlayerScore);
+                    if (data.PlayerScore == null)
+                        return;
                     Debug.Log(data.PlayerScore.userID);
                     Debug.Log(data.PlayerScore.formattedValue);
                     
                     username = data.PlayerScore.userID;
-                    highscore = int.Parse(data.PlayerScore.formattedValue);
+                    highscore = (int)data.PlayerScore.value;
                     
                 });
         }
@@ -315,6 +317,8 @@ public class NinjasGooglePlayManager : MonoBehaviour
                         {
                             foreach (IAchievement achievement in achievements)
                             {
+                                if (achievement.completed || Array.IndexOf(aID, achievement.id) < 0)
+                                    continue;
                                 PlayGamesPlatform.Instance.ReportProgress(achievement.id, achievmentProgressUnlock, (bool reportSuccess) =>
                                 {
                                     if (reportSuccess)
@@ -374,6 +378,7 @@ public class NinjasGooglePlayManager : MonoBehaviour
     {
         dprint("Blind Logout Attempt");
         ((PlayGamesPlatform)Social.Active).SignOut();
+        loggedIn = false;
     }
 
 

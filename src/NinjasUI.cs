@@ -737,26 +737,31 @@ public class NinjasUI : MonoBehaviour
                 Debug.Log("NinjasUI :: Dojo Profile Level Panel is active, profile names and descriptions are active");
             }
             else if (RankingTab.activeInHierarchy) {
+                tutorialDescription_i = 1;
                 TutorialDescriptionText.text = dialogueUI.profileDescriptions[1];
                 TitleText.text = dialogueUI.profileNames[1];
                 Debug.Log("NinjasUI :: Dojo Profile Ranking Panel is active, profile names and descriptions are active");
             }
             else if (BestsTab.activeInHierarchy) {
+                tutorialDescription_i = 2;
                 TutorialDescriptionText.text = dialogueUI.profileDescriptions[2];
                 TitleText.text = dialogueUI.profileNames[2];
                 Debug.Log("NinjasUI :: Dojo Profile Bests Panel is active, profile names and descriptions are active");
             }
             else if (CurrencyTab.activeInHierarchy) {
+                tutorialDescription_i = 3;
                 TutorialDescriptionText.text = dialogueUI.profileDescriptions[3];
                 TitleText.text = dialogueUI.profileNames[3];
                 Debug.Log("NinjasUI :: Dojo Profile Currency Panel is active, profile names and descriptions are active");
             }
             else if (WordsTab.activeInHierarchy) {
+                tutorialDescription_i = 4;
                 TutorialDescriptionText.text = dialogueUI.profileDescriptions[4];
                 TitleText.text = dialogueUI.profileNames[4];
                 Debug.Log("NinjasUI :: Dojo Profile Words Panel is active, profile names and descriptions are active");
             }
             else if (DojoTab.activeInHierarchy) {
+                tutorialDescription_i = 5;
                 TutorialDescriptionText.text = dialogueUI.profileDescriptions[5];
                 TitleText.text = dialogueUI.profileNames[5];
                 Debug.Log("NinjasUI :: Dojo Profile Words Panel is active, profile names and descriptions are active");

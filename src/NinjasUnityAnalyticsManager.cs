@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Analytics;
 
@@ -9,6 +10,11 @@ public class NinjasUnityAnalyticsManager : MonoBehaviour
     [SerializeField] private LevelManager levelManager;
     [SerializeField] private MissionsManager missionManager;
     [SerializeField] private CoinsManager coinsManager;
+    [SerializeField] private CharacterManager characterManager;
+    [SerializeField] private ArenaSettingManager arenaManager;
+    [SerializeField] private WordListsManager wordListsManager;
+    [SerializeField] private UpgradesManager upgradesManager;
+    [SerializeField] private NinjaStarManager ninjaStarManager;
 
     // Functions to insert at certain parts of your game where you want to collect data
     public void OnLevelUp()
@@ -37,12 +43,16 @@ public class NinjasUnityAnalyticsManager : MonoBehaviour
         string eventName = "ItemPurchased";
         IDictionary<string, object> eventData = new Dictionary<string, object>();
         eventData.Add("keyword", keyword);
-        eventData.Add("charactersOwned", iap);
-        eventData.Add("arenasPurchased", iap);
-        eventData.Add("wordListsPurchased", iap);
-        eventData.Add("upgradesPurchased", iap);
-        eventData.Add("accessoriesPurchased", iap);
-        eventData.Add("ninjaStarsPurchased", iap);
+        // the items bought, counted as the profile's Dojo and Words tabs count them (free items left out)
+        eventData.Add("charactersOwned", characterManager.characterListButtons.Select(b => b.GetComponent<CharacterButton>()).Count(b => b.IsPurchased && b.CharType != CharacterManager.CharacterType.None
+            && b.CharType != CharacterManager.CharacterType.KFuMale01 && b.CharType != CharacterManager.CharacterType.KFuFemale01));
+        eventData.Add("arenasPurchased", arenaManager.arenaListButtons.Select(b => b.GetComponent<ArenaButton>()).Count(b => b.IsPurchased && b.Arena != ArenaSettingManager.Arena.none && b.Arena != ArenaSettingManager.Arena.dojoStudio));
+        eventData.Add("wordListsPurchased", wordListsManager.wordListButtons.Select(b => b.GetComponent<WordListButton>()).Count(b => b.IsPurchased
+            && b.Keyword != WordListsManager.wordListsKeywords[0] && b.Keyword != WordListsManager.wordListsKeywords[1]));
+        eventData.Add("upgradesPurchased", upgradesManager.upgradeButtons.Select(b => b.GetComponent<UpgradeButton>()).Count(b => b.IsPurchased && b.UpgradeType != UpgradesManager.Upgrade.None));
+        eventData.Add("accessoriesPurchased", characterManager.accessoryListButtons.Select(b => b.GetComponent<AccessoryButton>()).Count(b => b.IsPurchased && b.CharAccType != CharacterManager.AcccessoryType.None));
+        eventData.Add("ninjaStarsPurchased", ninjaStarManager.StarPack1_NumPurchased + ninjaStarManager.StarPack2_NumPurchased + ninjaStarManager.StarPack3_NumPurchased
+            + ninjaStarManager.StarPack4_NumPurchased + ninjaStarManager.StarPack5_NumPurchased);
         eventData.Add("coinsUsedInDojo", coinsManager.CoinsUsedDojo);
         eventData.Add("itemsPurchased", missionManager.CalculateDojoItemsBought());
         eventData.Add("IAP Purchase?", iap);

@@ -450,6 +450,7 @@ public class SaveGameManager : MonoBehaviour
         {
             byte[] bytes = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(currSaveData));
             file.Write(bytes, 0, bytes.Length);
+            Debug.Log("SaveGameManager :: save game successful.");
         }
         catch (System.Exception ex)
         {
@@ -459,7 +460,6 @@ public class SaveGameManager : MonoBehaviour
         {
             file.Close();
         }
-        Debug.Log("SaveGameManager :: save game successful.");
     }
 
     private SaveStateData LoadGameStateFromFile()

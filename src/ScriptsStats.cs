@@ -69,7 +69,7 @@ public static class Stats
             string[] themesData = value.Split(',');
             for (int i = 0; i < _themeFrequencies.Length; ++i)
             {
-                _themeFrequencies[i] = int.Parse(themesData[i]);
+                _themeFrequencies[i] = i < themesData.Length ? int.Parse(themesData[i]) : 0;
             }
         }
     }
@@ -208,7 +208,7 @@ public static class Stats
     
     public static float AccuracyRate
     {
-        get { return (float)NinjasLettersCorrect / (float)NinjasLettersTyped; }
+        get { return NinjasLettersTyped == 0 ? 0f : (float)NinjasLettersCorrect / (float)NinjasLettersTyped; }
     }
     
     public static int _totalNinjasDefeated;
@@ -336,6 +336,12 @@ public static class Stats
         PowerUpsCollected = 0;
         MissionsCompleted = 0;
 		TrapWordsUsedByOpponent = 0;
+        ThemesBlob = string.Empty;
+        NinjasFlawless = 0;
+        NinjasFinished = 0;
+        NinjasLettersTyped = 0;
+        NinjasLettersCorrect = 0;
+        MissionsSkipped = 0;
     }
 
     #endregion

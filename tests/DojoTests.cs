@@ -145,18 +145,7 @@ public class DojoTests : Play
     public void AccessoryPlacementsAreReadAndTheCharacterTurns()
     {
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        string data = Path.Combine(AppContext.BaseDirectory, "Resources", "AccessoryData.txt");
-        string rows = File.ReadAllText(data);
-        File.WriteAllText(data, "KFuMale01;TopHat\n" + rows);
-        Game game;
-        try
-        {
-            game = Start();
-        }
-        finally
-        {
-            File.WriteAllText(data, rows);
-        }
+        Game game = StartWithRow("AccessoryData", "KFuMale01;TopHat");
         AccessoryDataInfo aviators = One<AccessoryPlacement>().GetAccessoryInfo(CharacterManager.CharacterType.KFuMale01, CharacterManager.AcccessoryType.Aviators);
         Assert.Equal(new Vector3(0f, 0f, 0.05f), aviators.Position);
 

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
-// The ChatFu fight's message rules: the words a message holds, and what a player's messages use.
+// The ChatFu fight's rules: the words a message holds, what a player's messages use, and the player's statistics.
 public class FightDataTests
 {
     [Fact]
@@ -25,5 +26,18 @@ public class FightDataTests
         fight.CheckMessage("ninja!", true, out formatted, ref caughtWords, ref caughtTraps);
         Assert.Equal(new[] { "ninja" }, caughtWords);
         Assert.True(fight.m_bUsingPunctuation);
+    }
+
+    [Fact]
+    public void StatsClearResetsEveryFigureAndAShortThemesListLoads()
+    {
+        string none = string.Join(",", new string[System.Enum.GetNames(typeof(WordManager.eCategories)).Length].Select(_ => "0"));
+        Stats.ThemesBlob = "3,1";
+        Assert.Equal("3,1" + none.Substring(3), Stats.ThemesBlob);
+        Stats.NinjasFlawless = Stats.NinjasFinished = Stats.NinjasLettersTyped = Stats.NinjasLettersCorrect = Stats.MissionsSkipped = 2;
+
+        Stats.Clear();
+        Assert.Equal(none, Stats.ThemesBlob);
+        Assert.Equal(new[] { 0, 0, 0, 0, 0 }, new[] { Stats.NinjasFlawless, Stats.NinjasFinished, Stats.NinjasLettersTyped, Stats.NinjasLettersCorrect, Stats.MissionsSkipped });
     }
 }

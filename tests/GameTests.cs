@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -38,7 +39,7 @@ public class GameTests : Play
         Assert.Equal(SelectedLanguage.Language.French, One<SelectedLanguage>().GameLanguage);
     }
 
-    // With the star doubler bought, the round's stars are doubled once: the stars given are the stars shown.
+    // A star for each five ninjas defeated; with the star doubler bought, doubled once: the stars given are the stars shown.
     [Fact]
     public void RoundWonOnTimeByTypingTheWords()
     {
@@ -62,9 +63,10 @@ public class GameTests : Play
 
         Assert.True(timeUpShown);
         Assert.Equal(1, One<MissionsManager>().WinRound);
-        Assert.Contains("starsRewardText: x 2 Ninja Stars", game.Screen());
-        Assert.Equal(2, One<NinjaStarManager>().PlayerNinjaStars);
-        Assert.Contains("GameStarsText: x2", game.Screen());
+        int stars = (int)SceneWiring.Get(One<GameLoop>(), "ninjasDefeated") / 5 * 2;
+        Assert.Contains("starsRewardText: x " + stars + " Ninja Stars", game.Screen());
+        Assert.Equal(stars, One<NinjaStarManager>().PlayerNinjaStars);
+        Assert.Contains("GameStarsText: x" + stars + Environment.NewLine, game.Screen());
         game.Execute("call NinjasUI.RewardstoEndGameScreen");
         var panel = One<GameOverPanel>();
         Assert.True(panel.NinjasDefeated > 10);

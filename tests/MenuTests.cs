@@ -59,12 +59,13 @@ public class MenuTests : Play
         Assert.Empty(Engine.Errors);
     }
 
-    // Sign-in always fails here: each tap says so, the leaderboard mission counts once, and the score report at the
+    // Sign-in always fails here: the start tries it once the platform is set up, each tap says so, the leaderboard mission counts once, and the score report at the
     // round's end gives up without an error.
     [Fact]
     public void LeaderboardAndAchievementsAreNotAvailableAndTheScoreReportFailsQuietly()
     {
         Game game = Start();
+        Assert.StartsWith("Starting...\nLogin failed\n", ((UnityEngine.UI.Text)SceneWiring.Get(One<NinjasGooglePlayManager>(), "statusText")).text);
         game.Execute("call NinjasUI.leaderboardButtonPressed");
         game.Execute("call NinjasUI.leaderboardButtonPressed");
         Assert.Contains("TitleText: Not Available" + Environment.NewLine + "NinjasUICanvas/TutorialDescriptionText: Sorry! The leaderboard is not available at this time. Check your Wi-Fi connection.", game.Screen());
@@ -103,8 +104,8 @@ public class MenuTests : Play
             game.Execute("call GameLoop.OnRoundEnd");
         });
         Assert.Contains("Analytics.CustomEvent: LevelCompleted {level=1, ninjasDefeated=0, roundsWon=0, roundsLost=0, coinsCount=2000, earnedCoins=2000, completedMissions=0}", printed);
-        Assert.Contains("Analytics.CustomEvent: ItemPurchased {keyword=2_wordlist_sports, ", printed);
-        Assert.Contains(" coinsUsedInDojo=1500, itemsPurchased=1, IAP Purchase?=False}", printed);
+        Assert.Contains("Analytics.CustomEvent: ItemPurchased {keyword=2_wordlist_sports, charactersOwned=0, arenasPurchased=0, wordListsPurchased=1, upgradesPurchased=0, "
+            + "accessoriesPurchased=0, ninjaStarsPurchased=0, coinsUsedInDojo=1500, itemsPurchased=1, IAP Purchase?=False}", printed);
         Assert.Contains("Analytics.CustomEvent: RoundFinished {roundWon?=False, roundAccuracy=0, overallAccuracy=0, ninjasDefeated=0, overallNinjasDefeated=0, level=1, completedMissions=3, roundsWon=0, roundsLost=0, coinsCount=530, earnedCoins=2030}", printed);
         Assert.Single(printed.Split("RoundFinished"), part => part.StartsWith(" {"));
         Assert.Empty(Engine.Errors);

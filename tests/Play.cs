@@ -33,6 +33,22 @@ public class Play : IDisposable
         return game;
     }
 
+    // The game started with that row first in that data file, which is then as it was.
+    public static Game StartWithRow(string file, string row)
+    {
+        string path = Path.Combine(AppContext.BaseDirectory, "Resources", file + ".txt");
+        string rows = File.ReadAllText(path);
+        File.WriteAllText(path, row + "\n" + rows);
+        try
+        {
+            return Start();
+        }
+        finally
+        {
+            File.WriteAllText(path, rows);
+        }
+    }
+
     // This player's save file.
     public static string SaveFile => Path.Combine(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH"), "ninjaSaveGameFile.dat");
 

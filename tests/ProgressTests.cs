@@ -64,10 +64,11 @@ public class ProgressTests : Play
         Assert.Empty(Engine.Errors);
     }
 
+    // A short row in the missions' file is passed over.
     [Fact]
     public void APurchaseCompletesMissionsWithTheirRewardsPopupsAndCompletedList()
     {
-        Game game = Start();
+        Game game = StartWithRow("Missions/MissionList1", "99;Short;1;1;Store;None;Short;Too short.");
         game.Execute("call CoinsManager.DebugAddPlayerCoins 1000");
         game.Execute("call NinjasUI.missionsButtonPressed");
         Assert.Equal("0/1", Progress(game, "Win your first round."));
@@ -240,8 +241,14 @@ public class ProgressTests : Play
         game.Execute("call NinjasUI.dojoButtonPressed");
         Assert.True(((AudioItem)SceneWiring.Get(ui, "GUICanvasAudioItem")).GetComponent<AudioSource>().isPlaying);
 
-        Start();
+        // A level-up's jingle while the round's music comes in quiets it, and the round's music still comes in.
+        game = Start();
         Assert.True(One<AudioManager>().SFXEnabled && One<MusicManager>().MFXEnabled);
+        StartRound(game);
+        game.Execute("call XpManager.DebugAddXp 60");
+        game.Wait(1f);
+        Assert.Same(One<MusicManager>().GameMusicLoop, One<MusicManager>().CurrentMusic);
+        Assert.True(One<MusicManager>().GetComponent<AudioSource>().isPlaying);
         Assert.Empty(Engine.Errors);
     }
 }

@@ -18,12 +18,14 @@ namespace UnityEngine.SocialPlatforms
     public interface IAchievement
     {
         string id { get; }
+        bool completed { get; }
     }
 
     public interface IScore
     {
         string userID { get; }
         string formattedValue { get; }
+        long value { get; }
     }
 
     // A player who is never signed in.
