@@ -295,8 +295,7 @@ public class MissionsManager : MonoBehaviour
         for (int j = 0; j < missionSetDefault.Count; j++) {
             List<string> missionListDefault = missionSetDefault[j];
 
-            if (missionListDefault.Count != 9)
-            {
+            if (missionListDefault.Count != 9) {
                 Debug.Log("MissionsManager :: Item list for " + missionListDefault[0] + " is too long or too short");
                 continue;
             }
