@@ -59,8 +59,8 @@ public class MenuTests : Play
         Assert.Empty(Engine.Errors);
     }
 
-    // Sign-in always fails here: the start tries it once the platform is set up, each tap says so, the leaderboard mission counts once, and the score report at the
-    // round's end gives up without an error.
+    // Sign-in always fails here: the start tries it once the platform is set up, each tap says so, the leaderboard
+    // mission counts once, and the score report at the round's end gives up without an error.
     [Fact]
     public void LeaderboardAndAchievementsAreNotAvailableAndTheScoreReportFailsQuietly()
     {

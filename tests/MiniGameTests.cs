@@ -39,8 +39,8 @@ public class MiniGameTests : Play
     // The end panel's accuracy after one wrong letter among those typed.
     static string Accuracy(int typed) => ((float)(typed - 1) / typed * 100).ToString("n1") + "%";
 
-    // Job 17: the switch to the Dojo mode (the player walks there, in a quarter of a second); its screens; the back button goes from a
-    // screen to the Dojo's menu; a switch to a mode with no mode object leaves the Dojo.
+    // Job 17: the switch to the Dojo mode (the player walks there, in a quarter of a second); its screens; the back
+    // button goes from a screen to the Dojo's menu; a switch to a mode with no mode object leaves the Dojo.
     [Fact]
     public void DojoModeShowsItsScreensAndGoesBack()
     {
