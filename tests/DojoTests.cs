@@ -6,8 +6,8 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-// The Dojo (job 6): word lists, characters, accessories, arenas, upgrades and ninja-star packs listed, bought with
-// coins, locked by level, worn and used; and in-app purchase (job 7): unpaid, paid by the store, restored.
+// The Dojo: word lists, characters, accessories, arenas, upgrades and ninja-star packs listed, bought with
+// coins, locked by level, worn and used; and in-app purchase: unpaid, paid by the store, restored.
 public class DojoTests : Play
 {
     // The save as the game wrote it.
@@ -90,7 +90,7 @@ public class DojoTests : Play
         Assert.Empty(Engine.Errors);
     }
 
-    // The just-fixed "None" item: it takes off every accessory worn, in the save and after a restart too.
+    // The "None" item: it takes off every accessory worn, in the save and after a restart too.
     [Fact]
     public void AccessoryNoneAndResetTakeOffWhatIsWorn()
     {
@@ -213,8 +213,8 @@ public class DojoTests : Play
         Assert.Empty(Engine.Errors);
     }
 
-    // Job 7, after a language switch has reloaded the fight scene: the store answers unpaid, then pays for the
-    // word list, then answers false to a restore.
+    // In-app purchase, after a language switch has reloaded the fight scene: the store answers unpaid, then pays for
+    // the word list, then answers false to a restore.
     [Fact]
     public void InAppPurchaseUnpaidPaidAndRestored()
     {

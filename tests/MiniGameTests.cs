@@ -8,7 +8,7 @@ using Xunit;
 using State = NinjaEnemy.eNinjaState;
 using Avatar = CharacterScript.AvatarTypes;
 
-// Jobs 17 to 19, the older ChatFu modes in the MiniGame scene: MainGameScreen's modes (the Dojo mode, the
+// The older ChatFu modes in the MiniGame scene: MainGameScreen's modes (the Dojo mode, the
 // NinjasScriptDEPRECATED round), the FightGameMode round, and FightManager's characters, ninjas and particles.
 public class MiniGameTests : Play
 {
@@ -39,7 +39,7 @@ public class MiniGameTests : Play
     // The end panel's accuracy after one wrong letter among those typed.
     static string Accuracy(int typed) => ((float)(typed - 1) / typed * 100).ToString("n1") + "%";
 
-    // Job 17: the switch to the Dojo mode (the player walks there, in a quarter of a second); its screens; the back
+    // The switch to the Dojo mode (the player walks there, in a quarter of a second); its screens; the back
     // button goes from a screen to the Dojo's menu; a switch to a mode with no mode object leaves the Dojo.
     [Fact]
     public void DojoModeShowsItsScreensAndGoesBack()
@@ -72,7 +72,7 @@ public class MiniGameTests : Play
         Assert.Empty(Engine.Errors);
     }
 
-    // Job 17: the fight button starts the Ninjas mode; its round shows the ninjas' words, the typed part turns
+    // The fight button starts the Ninjas mode; its round shows the ninjas' words, the typed part turns
     // green, a wrong letter starts the word again, and the round is won on time (no attack lands: its hits
     // come from animation clips, which are not here).
     [Fact]
@@ -102,9 +102,9 @@ public class MiniGameTests : Play
         Assert.Empty(Engine.Errors);
     }
 
-    // Job 18: each typed word knocks its ninja away for coins, which the coin counter shows as they are picked
+    // Each typed word knocks its ninja away for coins, which the coin counter shows as they are picked
     // up; the words get longer as the round goes on; untouched, the player wins after 45 s, with the coins on the
-    // end panel; the leave button, once the ninjas are gone, closes it and unloads the ninjas (job 19).
+    // end panel; the leave button, once the ninjas are gone, closes it and unloads the ninjas.
     [Fact]
     public void FightGameModeRoundIsWonByTypingTheWords()
     {
@@ -146,7 +146,7 @@ public class MiniGameTests : Play
         Assert.Empty(Engine.Errors);
     }
 
-    // Job 18: a wrong letter starts the word again; a ninja attacks even while its word is being typed (what is
+    // A wrong letter starts the word again; a ninja attacks even while its word is being typed (what is
     // left shows red), and lets go of the keyboard; each hit takes a heart (the hearts show exactly the health
     // left) and spills the coins, which are lost; the third loses the round; a new round starts with full
     // hearts, no coins and no end panel. Seeded, for a round where spilled coins land before the end.
@@ -223,7 +223,7 @@ public class MiniGameTests : Play
         Assert.Empty(Engine.Errors);
     }
 
-    // Job 19: the player's character (kung fu body and head) with its accessory, the wizard hat, placed as
+    // The player's character (kung fu body and head) with its accessory, the wizard hat, placed as
     // characterData says for that body, on a system that writes decimals with a comma too; the round's two
     // ninjas; the player moved into the round, on a restart too; one-time particles, removed once played, and
     // the level-up particles.

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// A round's typing and what a landed attack gives: the on-screen keyboard (job 4) and the pickups (job 5).
+// A round's typing and what a landed attack gives: the on-screen keyboard and the pickups.
 public class RoundTests : Play
 {
     static bool KeyboardShows => Engine.ActiveComponents(typeof(OnScreenKeyboardButton)).Count > 0;
