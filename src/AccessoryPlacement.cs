@@ -69,9 +69,9 @@ public class AccessoryPlacement : MonoBehaviour
         accessoryInfo_Alien01.Clear();
         accessoryInfo_CFu01.Clear();
 
-        for (int productIndex = 0; productIndex < accessoryValues.Count; ++productIndex)
+        for (int rowIndex = 0; rowIndex < accessoryValues.Count; ++rowIndex)
         {
-            List<string> currentStringList = accessoryValues[productIndex];
+            List<string> currentStringList = accessoryValues[rowIndex];
 
             if (currentStringList.Count - 1 != 4)
             {

@@ -56,19 +56,19 @@ public class CoinsManager : MonoBehaviour
 	//When player picks up coins
 	public void AddPickupCoins (int _coins)
 	{
-		int temp = 0;
+		int coinsToAdd = 0;
 
 		if (coinDoubler) {
-			temp = _coins * 2;
+			coinsToAdd = _coins * 2;
 			Debug.Log ("CoinsManager :: coinDouble is set to " + coinDoubler.ToString () + " , doubling in game coins");
 		} else {
-			temp = _coins;
+			coinsToAdd = _coins;
 			Debug.Log ("CoinsManager :: coinDouble is set to " + coinDoubler.ToString () + " , not doubling in game coins");
 		}
 
-		PlayerCoins += temp;
-		coinsEarned += temp;
-		TotalCoins += temp;
+		PlayerCoins += coinsToAdd;
+		coinsEarned += coinsToAdd;
+		TotalCoins += coinsToAdd;
 		ninjasUI.UpdateCoinText ();
 
 		missionsManager.CheckMissionCompletion (MissionsManager.CheckType.Coins);

@@ -425,8 +425,8 @@ public class FightGameMode : MonoBehaviour
         if (playerHealth <= 0)
         {
             ChangeState(eGameState.Lose);
-            LeaveNinja(0);
-            LeaveNinja(1);
+            LeaveNinja(NINJA_0);
+            LeaveNinja(NINJA_1);
         }
     }
 

@@ -102,23 +102,22 @@ public class LevelManager : MonoBehaviour
 
     public int DetermineStarsReward(int ninjasDefeated)
     {
-        int rewardPerDefeated = 1;
+        int starsReward = 1;
 
         if (ninjasDefeated != 0)
         {
-            int ninjaStarsReward = Mathf.RoundToInt(ninjasDefeated / 5);
-            rewardPerDefeated = ninjaStarsReward;
+            starsReward = Mathf.RoundToInt(ninjasDefeated / 5);
         }
 
         // if doubler is on
         if (ninjaStarManager.NinjaStarDoubler)
         {
-            rewardPerDefeated *= 2;
+            starsReward *= 2;
         }
 
-        Debug.Log("LevelManager :: Player ninja stars reward is " + rewardPerDefeated + " for ninjas defeated of " + ninjasDefeated);
+        Debug.Log("LevelManager :: Player ninja stars reward is " + starsReward + " for ninjas defeated of " + ninjasDefeated);
 
-        return rewardPerDefeated;
+        return starsReward;
     }
 
     // retrieve coin reward

@@ -314,7 +314,7 @@ public class NinjasScriptDEPRECATED : GenericGameMode {
 				}
 			}
 
-			int thirdNinja = 1 - nextFreeNinja;
+			int otherNinja = 1 - nextFreeNinja;
 
 			ninjas[nextFreeNinja].currState = NinjaState.Spawning;
 			ninjas[nextFreeNinja].guessedLetters = 0;
@@ -332,9 +332,9 @@ public class NinjasScriptDEPRECATED : GenericGameMode {
 			ninjas[nextFreeNinja].wordLabel.text = ninjas[nextFreeNinja].word;
 			ninjas[nextFreeNinja].actor.transform.localPosition = nextFreeNinja == 0 ? FightManager.NINJA0_START : FightManager.NINJA1_START;
 
-			if (ninjas[thirdNinja].currState != NinjaState.None)
+			if (ninjas[otherNinja].currState != NinjaState.None)
 			{
-				while (ninjas[nextFreeNinja].word[0] == ninjas[thirdNinja].word[0])
+				while (ninjas[nextFreeNinja].word[0] == ninjas[otherNinja].word[0])
 				{
 					newWord = wordManager.GetNinjaWord(1f - gameTimer / MAX_GAME_TIME, usedWords);
 					ninjas[nextFreeNinja].word = newWord;
@@ -347,7 +347,7 @@ public class NinjasScriptDEPRECATED : GenericGameMode {
 			}
 			else
 			{
-				nextFreeNinja = thirdNinja;
+				nextFreeNinja = otherNinja;
 			}
 
 			usedWords.Add(newWord);
@@ -508,19 +508,19 @@ public class NinjasScriptDEPRECATED : GenericGameMode {
 				case PlayerState.Moving:
 				{
 					Vector3 ninjaPos = ninjas[attackTarget].actor.transform.localPosition;
-					Vector3 newPos = ninjaPos - player.transform.localPosition;
-					float dist = newPos.sqrMagnitude;
-					newPos.Normalize();
+					Vector3 direction = ninjaPos - player.transform.localPosition;
+					float dist = direction.sqrMagnitude;
+					direction.Normalize();
 					if (dist <= ATTACK_DIST_SQR)
 					{
-						player.transform.localPosition = ninjaPos - newPos*ATTACK_DIST;
+						player.transform.localPosition = ninjaPos - direction*ATTACK_DIST;
 						playerState = PlayerState.Attacking;
 						player.StopAnim("Dashing");
 						attackHit = false;
 					}
 					else
 					{
-						player.transform.localPosition += newPos*PLAYER_ATTACK_SPEED*Time.deltaTime;
+						player.transform.localPosition += direction*PLAYER_ATTACK_SPEED*Time.deltaTime;
 					}
 
 					break;
@@ -536,7 +536,7 @@ public class NinjasScriptDEPRECATED : GenericGameMode {
 						ninjas[attackTarget].wordLabel.enabled = false;
 						Vector3 newVel = ninjas[attackTarget].actor.transform.localPosition - player.transform.localPosition;
 						newVel.Normalize();
-						newVel *= 15f;
+						newVel *= NINJA_ESCAPE_SPEED;
 						newVel.y += 8f;
 
 						ninjas[attackTarget].moveVelocity = newVel;
@@ -736,7 +736,7 @@ public class NinjasScriptDEPRECATED : GenericGameMode {
 				{
 					//  Launch the bastard!
 					Vector3 newPos = ninja.actor.transform.localPosition;
-					ninja.moveVelocity += Time.deltaTime*new Vector3(0, -12, 0);
+					ninja.moveVelocity += Time.deltaTime*FightManager.GRAVITY;
 					newPos += ninja.moveVelocity*Time.deltaTime;
 					if (newPos.y < FightManager.STANDING_HEIGHT)
 					{

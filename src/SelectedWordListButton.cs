@@ -42,11 +42,11 @@ public class SelectedWordListButton : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GameObject go1 = GameObject.Find("NinjasUICanvas");
-        ninjasUI = go1.GetComponent<NinjasUI>();
+        GameObject ninjasUICanvas = GameObject.Find("NinjasUICanvas");
+        ninjasUI = ninjasUICanvas.GetComponent<NinjasUI>();
 
-        GameObject go2 = GameObject.Find("DojoManagers");
-        wordListsManager = go2.GetComponent<WordListsManager>();     
+        GameObject dojoManagers = GameObject.Find("DojoManagers");
+        wordListsManager = dojoManagers.GetComponent<WordListsManager>();     
     }
 
     //update chosen category to this keyword

@@ -63,7 +63,7 @@ public class UpgradesManager : MonoBehaviour
 
         for (int i = 0; i < bodyVar.Count; i++)
         {
-            List<string> C_int = bodyVar[i];
+            List<string> row = bodyVar[i];
 
             //Creates instance of scroll content prefab, parented to DojoUpgradesCanvas / Scroll View / Content.
             //Buttons will spawn as children of Content, each spaced below the previous one, first attaching NinjasUI reference.
@@ -85,20 +85,20 @@ public class UpgradesManager : MonoBehaviour
             //keyword is Strings[3]
             //upgrade type is Strings[4]
             //description is Strings[5]
-            dialogueUI.UpgradesNames.Add(C_int[0]);
-            upgradeButton.Name = C_int[0];
+            dialogueUI.UpgradesNames.Add(row[0]);
+            upgradeButton.Name = row[0];
 
-            if (int.TryParse(C_int[1], out intCost)) { upgradeButton.Cost = intCost; } //sets in coins
+            if (int.TryParse(row[1], out intCost)) { upgradeButton.Cost = intCost; } //sets in coins
             else { Debug.Log("UpgradesManager :: Cost for " + upgradeButton.Name + " in UpgradesList is not an integer"); }
             
-            if (int.TryParse(C_int[2], out intLevel)) { upgradeButton.Level = intLevel; }
+            if (int.TryParse(row[2], out intLevel)) { upgradeButton.Level = intLevel; }
             else { Debug.Log("UpgradesManager :: Level for " + upgradeButton.Name + " in UpgradesList is not an integer"); }
 
-            upgradeButton.Keyword = C_int[3];
-            Upgrade type = (Upgrade)Enum.Parse(typeof(Upgrade), C_int[4]);
+            upgradeButton.Keyword = row[3];
+            Upgrade type = (Upgrade)Enum.Parse(typeof(Upgrade), row[4]);
             upgradeButton.UpgradeType = type;
 
-            dialogueUI.UpgradesDescriptions.Add(C_int[5]);
+            dialogueUI.UpgradesDescriptions.Add(row[5]);
 
             FindUpgradeIcon(upgradeButton);
             UpdateButtonState(upgradeButton);

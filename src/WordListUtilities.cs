@@ -80,7 +80,7 @@ public class WordListUtilities {
     }
 
     public static List<string> MakeShuffledSizedList(int requestedSize, List<string> wordList) {
-        List<string> x = new List<string>();
+        List<string> sizedList = new List<string>();
 
         if (wordList.Count < requestedSize) {
             Debug.Log("WordListUtilities :: Word List length of " + wordList.Count +" is shorter than requested length of " + requestedSize);
@@ -89,9 +89,9 @@ public class WordListUtilities {
 
         ShuffleList(wordList);
         for (int i = 0; i < requestedSize; i++) {
-            x.Add(wordList[i]);
+            sizedList.Add(wordList[i]);
         }
-        return x;
+        return sizedList;
     }
 
     // Randomly shuffle a list by bringing each item to the front, and replacing its old spot with the front item
