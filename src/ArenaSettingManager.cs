@@ -197,8 +197,7 @@ public class ArenaSettingManager : MonoBehaviour
             RefreshButtonStates();
             
             currArenaKeyword = GetArenaKeyword(chosenArena);
-            string keyword = currArenaKeyword;
-            GameObject item = Resources.Load("_Arenas/" + keyword) as GameObject;
+            GameObject item = Resources.Load("_Arenas/" + currArenaKeyword) as GameObject;
             currArena = Instantiate(item);
             currArena.transform.SetParent(ArenaHolder.transform);
             currArena.transform.localPosition = currArenaPosition;

@@ -161,7 +161,7 @@ public class FightManager : ManagerBase< FightManager >
 
 	public void InitPlayerFromMainMenu()
 	{
-		CharacterScript player = (Instantiate( CharacterPrefab, Vector3.zero, Quaternion.identity )as GameObject).GetComponent< CharacterScript >();
+		CharacterScript player = Instantiate( CharacterPrefab, Vector3.zero, Quaternion.identity ).GetComponent< CharacterScript >();
 		player.transform.localPosition = PLAYER_CHATFU_POSITION;
 		player.isShowing = true;
 
@@ -180,8 +180,7 @@ public class FightManager : ManagerBase< FightManager >
 	void InitPlayer( CharacterScript.AvatarTypes p_eBody, AccessoryInfo.AccessoryType p_eAccessory)
 	{
 		Debug.Log("++++++++++++++++++++++++FightManager.InitPlayer(with params)");
-		GameObject p = Instantiate(CharacterPrefab, Vector3.zero, Quaternion.identity);
-		CharacterScript player = p.GetComponent< CharacterScript >();
+		CharacterScript player = Instantiate(CharacterPrefab, Vector3.zero, Quaternion.identity).GetComponent< CharacterScript >();
 
 		player.transform.localPosition = PLAYER_CHATFU_POSITION;
 		player.isShowing   = true;
@@ -296,7 +295,7 @@ public class FightManager : ManagerBase< FightManager >
 
 	public void LoadNinjas()
 	{
-		CharacterScript player = (Instantiate( CharacterPrefab, Vector3.zero, Quaternion.identity )as GameObject).GetComponent< CharacterScript >();
+		CharacterScript player = Instantiate( CharacterPrefab, Vector3.zero, Quaternion.identity ).GetComponent< CharacterScript >();
 		player.transform.localPosition	= NINJA0_START;
 		player.transform.localScale 	= new Vector3( 1.0f, 1.0f, 1.0f );
 		player.LoadBody( CharacterScript.AvatarTypes.AT_NinjaGame );
@@ -306,11 +305,9 @@ public class FightManager : ManagerBase< FightManager >
 		player.flipped = true;
 		player.isNinja = true;
 
-		int eActor = (int)FightManager.Characters.C_Ninja0;
+		actors[ (int)FightManager.Characters.C_Ninja0 ] = player;
 
-		actors[ eActor ] = player;
-
-		player = (Instantiate( CharacterPrefab, Vector3.zero, Quaternion.identity )as GameObject).GetComponent< CharacterScript >();
+		player = Instantiate( CharacterPrefab, Vector3.zero, Quaternion.identity ).GetComponent< CharacterScript >();
 		player.transform.localPosition 	= NINJA1_START;
 		player.transform.localScale 	= new Vector3( 1.0f, 1.0f, 1.0f );
 		player.LoadBody( CharacterScript.AvatarTypes.AT_NinjaGame2 );

@@ -186,7 +186,7 @@ public class GameLoop : MonoBehaviour
 				{
 					GUIInGame.SetActive(false);
 				}
-				ninjasUI.OpenRewardsScreen((float)roundAccuracy, ninjasDefeated);
+				ninjasUI.OpenRewardsScreen(roundAccuracy, ninjasDefeated);
 
 				saveGameManager.SaveGameState();
 				gameoverwin = false;

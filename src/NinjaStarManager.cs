@@ -101,12 +101,11 @@ public class NinjaStarManager : MonoBehaviour
     public void AddNinjaStars(int _num)
     {
         // the ninja star doubler is already in _num (LevelManager.DetermineStarsReward)
-        int numStars = _num;
 
         // add the stars to the total number of stars
         // earned in the game and assign to total stars
-        PlayerNinjaStars += numStars;
-        StarsTotal += numStars;
+        PlayerNinjaStars += _num;
+        StarsTotal += _num;
 
         ninjasUI.UpdateStarsText();
 
@@ -151,7 +150,7 @@ public class NinjaStarManager : MonoBehaviour
             List<string> buttonData = list[i];
 
             // Spawns ninja star buttons in the List Panel
-            GameObject newButton = Instantiate(getStarsButtonPrefab) as GameObject;
+            GameObject newButton = Instantiate(getStarsButtonPrefab);
             newButton.transform.SetParent(dojoGetStarsContent.transform);
             newButton.transform.localPosition = new Vector3(182.5f, -50 - (i * spacing), 0);
             newButton.transform.localScale = new Vector3(1, 1, 1);

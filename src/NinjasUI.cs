@@ -1220,7 +1220,7 @@ public class NinjasUI : MonoBehaviour
         coinsManager.UpdatePlayerCoins(coinCost);
         UpdateCoinText();
         UpdateStarsText();
-        missionsManager.CheckMissionCompletion(global::MissionsManager.CheckType.Store);
+        missionsManager.CheckMissionCompletion(MissionsManager.CheckType.Store);
         PurchasePanel.SetActive(false);
         saveGameManager.SaveGameState();
     }
@@ -1231,7 +1231,7 @@ public class NinjasUI : MonoBehaviour
      * ========================= */
 
     public void IapPurchaseConfirmed() {
-        missionsManager.CheckMissionCompletion(global::MissionsManager.CheckType.Store);
+        missionsManager.CheckMissionCompletion(MissionsManager.CheckType.Store);
         PurchasePanel.SetActive(false);
         saveGameManager.SaveGameState();
     }

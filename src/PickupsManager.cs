@@ -90,23 +90,23 @@ public class PickupsManager : MonoBehaviour
         
         if(NumSpawn <= 1)
         {
-            currCoinPickup = (GameObject)Instantiate(CoinPrefab1, CoinSpawnPosition, Quaternion.identity);
+            currCoinPickup = Instantiate(CoinPrefab1, CoinSpawnPosition, Quaternion.identity);
         }
         else if(NumSpawn == 2)
         {
-            currCoinPickup = (GameObject)Instantiate(CoinPrefab2, CoinSpawnPosition, Quaternion.identity);
+            currCoinPickup = Instantiate(CoinPrefab2, CoinSpawnPosition, Quaternion.identity);
         }   
         else if(NumSpawn == 3)
         {
-            currCoinPickup = (GameObject)Instantiate(CoinPrefab3, CoinSpawnPosition, Quaternion.identity);
+            currCoinPickup = Instantiate(CoinPrefab3, CoinSpawnPosition, Quaternion.identity);
         }
         else if(NumSpawn == 4)
         {
-            currCoinPickup = (GameObject)Instantiate(CoinPrefab4, CoinSpawnPosition, Quaternion.identity);
+            currCoinPickup = Instantiate(CoinPrefab4, CoinSpawnPosition, Quaternion.identity);
         }
         else
         {
-            currCoinPickup = (GameObject)Instantiate(CoinPrefab5, CoinSpawnPosition, Quaternion.identity);
+            currCoinPickup = Instantiate(CoinPrefab5, CoinSpawnPosition, Quaternion.identity);
         }
             
 
